@@ -613,8 +613,8 @@ public class CanvasGameText : MonoBehaviour {
             foreach (GameObject canRemove in this.canRemoves) {
                 canRemove.GetComponent<RectTransform>().anchoredPosition3D = canRemove.GetComponent<RectTransform>().anchoredPosition3D + (offset);
             }
-            foreach (List<ImageComplete> images in this.images) {
-                foreach (ImageComplete image in images) {
+            foreach (List<ImageComplete> wordImages in this.images) {
+                foreach (ImageComplete image in wordImages) {
                     image.gameObject.GetComponent<RectTransform>().anchoredPosition3D = image.gameObject.GetComponent<RectTransform>().anchoredPosition3D + (offset);
                 }
             }

@@ -1515,7 +1515,7 @@ public class ControlMain : MonoBehaviour
 		{
 			// The split lists are declared outside this loop. A second matching dictionary entry
 			// adds to the lists that were already filled and sorted.
-			using (IEnumerator<JToken> enumerator2 = jtoken["PartOfSpeechMeanings"].GetEnumerator())
+			using (IEnumerator<JToken> enumerator2 = jtoken["PartOfSpeechMeanings"].Children().GetEnumerator())
 			{
 				while (enumerator2.MoveNext())
 				{

@@ -115,18 +115,14 @@ public class Game
     }
 
     /// <summary>The button a tap at this point reaches: the top-most visible raycast target there.</summary>
-    static Button Hit(Vector2 p, List<GameObject> drawn)
+    static Button Hit(Vector2 p, List<(GameObject go, Rect r, int order)> targets)
     {
         GameObject top = null;
         int topOrder = int.MinValue;
-        foreach (var go in drawn)
+        foreach (var (go, r, order) in targets)
         {
-            var g = go.GetComponent<Graphic>();
-            if (g == null || !g.raycastTarget || !Raycasts(go) || !Visible(go)) continue;
-            var r = ScreenRect(go);
             if (p.x < Math.Min(r.x, r.x + r.width) || p.x > Math.Max(r.x, r.x + r.width) ||
                 p.y < Math.Min(r.y, r.y + r.height) || p.y > Math.Max(r.y, r.y + r.height)) continue;
-            int order = Order(go);
             if (order >= topOrder) { top = go; topOrder = order; }
         }
         for (Transform t = top?.transform; t != null; t = t.parent)
@@ -137,8 +133,10 @@ public class Game
     List<Button> Tappable()
     {
         var drawn = Drawn();
+        var targets = drawn.Where(go => go.GetComponent<Graphic>() is Graphic g && g.raycastTarget && Raycasts(go) && Visible(go))
+            .Select(go => (go, ScreenRect(go), Order(go))).ToList();
         return drawn.Select(o => o.GetComponent<Button>())
-            .Where(b => b != null && b.interactable && Visible(b.gameObject) && Hit(ScreenPoint(b.gameObject), drawn) == b)
+            .Where(b => b != null && b.interactable && Visible(b.gameObject) && Hit(ScreenPoint(b.gameObject), targets) == b)
             .ToList();
     }
 
@@ -161,8 +159,10 @@ public class Game
                 sb.Append("text \"").Append(text.text.Replace("\n", "\\n")).Append("\" at ").Append(At(go)).Append('\n');
         }
         foreach (var go in Drawn())
-            if (Marks.Contains(go.name) && go.GetComponent<Image>() != null && Visible(go))
-                sb.Append("mark ").Append(go.name).Append(" at ").Append(At(go)).Append('\n');
+            if (go.GetComponent<Image>() is Image image && (Marks.Contains(go.name) || image.sprite?.name == "TileRed") && Visible(go))
+                sb.Append("mark ").Append(Marks.Contains(go.name) ? go.name : "TileRed").Append(" at ").Append(At(go)).Append('\n');
+        foreach (var played in Host.TakeHeard())
+            sb.Append(played.Contains(' ') ? "animation " : "sound ").Append(played).Append('\n');
         foreach (var b in Tappable())
             sb.Append("button ").Append(b.gameObject.name).Append(" at ").Append(At(b.gameObject)).Append('\n');
         return sb.ToString();

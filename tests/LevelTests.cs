@@ -50,3 +50,41 @@ public class LevelTests
         Assert.Equal(100, again.Gold);
     }
 }
+
+public class BonusTests
+{
+    [Fact]
+    public void BonusWordsFillTheMeterAndPayGold()
+    {
+        var p = new Player();
+        p.PlayFromMenu();
+        var level = Player.Level(0);
+        var bonus = Player.Meanings().Where(w => !level.Contains(w)).ToList();
+        var found = new List<string>();
+        for (int tries = 0; found.Count < 5 && tries < 60; tries++)
+        {
+            string w = p.DragAnyWord(bonus.Except(found));
+            if (w == null)
+            {
+                p.Do("tap ButtonTest1", "tap ButtonReset", "wait 1");
+                continue;
+            }
+            found.Add(w);
+            if (found.Count == 1)
+            {
+                Assert.Equal("1", p.Saved("game_bonus_count.txt"));
+                p.Do("tap ButtonBonusWord", "wait 1");
+                Assert.Contains(w, p.Texts());
+                p.Do("tap ButtonBonusClose", "wait 1");
+                p.DragAnyWord(new[] { w });
+                Assert.Equal("1", p.Saved("game_bonus_count.txt"));
+            }
+        }
+        Assert.Equal(5, found.Count);
+        int gold = p.Gold;
+        p.Do("wait 4");
+        Assert.Equal(gold + 10, p.Gold);
+        Assert.Equal("10", p.Saved("game_bonus_need.txt"));
+        Assert.Equal("0", p.Saved("game_bonus_count.txt"));
+    }
+}

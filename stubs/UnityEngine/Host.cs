@@ -22,6 +22,15 @@ namespace UnityEngine
         internal static bool dormant;
         internal static List<Touch> touches = new List<Touch>();
         internal static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
+        internal static List<string> heard = new List<string>();
+
+        /// <summary>The sounds and animations started since the last call, in order.</summary>
+        public static List<string> TakeHeard()
+        {
+            var list = heard;
+            heard = new List<string>();
+            return list;
+        }
         public static bool QuitRequested { get; internal set; }
         public static int Frame { get; private set; }
 
@@ -34,6 +43,7 @@ namespace UnityEngine
             destroyQueue = new List<Object>();
             touches.Clear();
             keysDown.Clear();
+            heard.Clear();
             QuitRequested = false;
             Time.time = 0;
             Time.deltaTime = 0;

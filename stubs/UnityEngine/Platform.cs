@@ -175,7 +175,11 @@ namespace UnityEngine
         public bool mute;
         float endTime = -1;
         public bool isPlaying => clip != null && Time.time < endTime;
-        public void Play() => endTime = Time.time + (clip == null ? 0 : clip.length);
+        public void Play()
+        {
+            endTime = Time.time + (clip == null ? 0 : clip.length);
+            if (!mute) Host.heard.Add(gameObject.name);
+        }
         public void Stop() => endTime = -1;
     }
 
@@ -187,7 +191,12 @@ namespace UnityEngine
         public string playing;
         public bool isPlaying => playing != null;
         public AnimationState this[string name] => states.TryGetValue(name, out var s) ? s : states[name] = new AnimationState();
-        public bool Play(string name) { playing = name; return true; }
+        public bool Play(string name)
+        {
+            playing = name;
+            Host.heard.Add(gameObject.name + " " + name);
+            return true;
+        }
         public void Stop() => playing = null;
         public void Stop(string name) { if (playing == name) playing = null; }
     }

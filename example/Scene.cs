@@ -370,7 +370,6 @@ public static class Scene
         var wordButton = Prefab(Btn("ButtonComplete", null, 0, 0, null, typeof(CanvasGroup), typeof(Animator), typeof(UIPosition), typeof(ButtonComplete)));
         Top(wordButton);
         wordButton.GetComponent<CanvasGroup>().alpha = 0;
-        Transparent(wordButton);
         Label("TextButtonComplete", wordButton, 0, 0, "");
         wordButton.GetComponent<ButtonComplete>().controlMain = controlMainGo;
         gt.preButtonComplete = wordButton;

@@ -4,17 +4,6 @@ using Xunit;
 
 public class LevelTests
 {
-    /// <summary>Removes listed words by dragging until none is left on the board.</summary>
-    static void Solve(Player p, List<string> words)
-    {
-        for (int tries = 0; words.Count > 0 && tries < 40; tries++)
-        {
-            string w = p.DragAnyWord(words);
-            if (w != null) words.Remove(w); else p.Do("wait 1");
-        }
-        Assert.Empty(words);
-    }
-
     [Fact]
     public void PlayingALevelToTheEndUnlocksTheNext()
     {
@@ -36,7 +25,7 @@ public class LevelTests
         Assert.Equal(tiles - first.Length, p.Board().Count);
         foreach (char c in first) Assert.Contains(c.ToString(), p.Texts().Where(t => t.Length == 1));
 
-        Solve(p, words);
+        p.Solve(words);
         p.Do("wait 2");
         Assert.Contains("LEVEL 1 COMPLETE", p.Texts());
         p.Do("wait 3");

@@ -87,6 +87,20 @@ public class Player
         return null;
     }
 
+    /// <summary>Removes listed words by dragging until none is left on the board.</summary>
+    public void Solve(List<string> words)
+    {
+        for (int tries = 0; words.Count > 0 && tries < 40; tries++)
+        {
+            string w = DragAnyWord(words);
+            if (w != null) words.Remove(w); else Do("wait 1");
+        }
+        Xunit.Assert.Empty(words);
+    }
+
+    /// <summary>Letters shown in the word list's slots, above the board.</summary>
+    public int SlotLetters() => Screen().Count(i => i.Kind == "text" && i.Name.Length == 1 && char.IsUpper(i.Name[0]) && i.Y >= 1500 && i.Y < 1700);
+
     /// <summary>Taps LEVEL on the main menu and waits for the board to settle.</summary>
     public void PlayFromMenu() => Do("wait 1", "tap ButtonLevel", "wait 5");
 }

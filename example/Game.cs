@@ -147,7 +147,7 @@ public class Game
     }
 
     // Images that mark a state rather than hold a text.
-    static readonly HashSet<string> Marks = new HashSet<string> { "ImageNew", "ImageCurrent", "ImageLock", "ImageCanRemove", "ImageGiftOpen", "ImageComplete" };
+    static readonly HashSet<string> Marks = new HashSet<string> { "ImageNew", "ImageCurrent", "ImageLock", "ImageCanRemove", "ImageGiftOpen", "ImageComplete", "ImagePromoBadge", "Cloud1", "Cloud2" };
 
     public string Show()
     {

@@ -211,7 +211,11 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public bool isPlaying;
-        public void Play() => isPlaying = true;
+        public void Play()
+        {
+            isPlaying = true;
+            Host.heard.Add(gameObject.name + " particles");
+        }
         public void Stop() => isPlaying = false;
         public void Clear() { }
     }

@@ -50,7 +50,7 @@ public class BonusTests
         var level = Player.Level(0);
         var bonus = Player.Meanings().Where(w => !level.Contains(w)).ToList();
         var found = new List<string>();
-        for (int tries = 0; found.Count < 5 && tries < 60; tries++)
+        for (int tries = 0; found.Count < 5 && tries < 100; tries++)
         {
             string w = p.DragAnyWord(bonus.Except(found));
             if (w == null)

@@ -20,8 +20,9 @@ public class ProgressTests
 
         var bonus = Player.Meanings().Where(x => !words.Contains(x) && x != w).ToList();
         string b = null;
-        for (int i = 0; b == null && i < 30; i++)
+        for (int i = 0; b == null && i < 60; i++)
             if ((b = p.DragAnyWord(bonus)) == null) p.Do("tap ButtonTest1", "tap ButtonReset", "wait 1");
+        Assert.NotNull(b);
         p.Do("tap ButtonBonusWord", "wait 1", "tap ButtonTextWord", "wait 1");
         Assert.Contains(p.Texts(), t => t.Contains("<size=70>" + b.ToLower() + "</size>"));
     }

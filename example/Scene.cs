@@ -206,6 +206,7 @@ public static class Scene
 
         // shared prefabs
         var preGold = Prefab(Img("ImageGoldCoin", null, 0, 0, 80, 80, typeof(CanvasGroup), typeof(ImageGold)));
+        preGold.GetComponent<Image>().raycastTarget = false;
 
         // background and themes
         var bg = canvasBackground.GetComponent<CanvasBackground>();
@@ -298,6 +299,7 @@ public static class Scene
         cg.textBonusCount = Label("TextBonusCount", canvasGame, 330, -780, "");
         cg.textBonusCount2 = Label("TextBonusCount2", canvasGame, 330, -780, "");
         var item = Prefab(Img("ImageItem", null, 0, 0, 130, 130, typeof(Animation), typeof(ImageItem)));
+        item.GetComponent<Image>().raycastTarget = false;
         var ii = item.GetComponent<ImageItem>();
         ii.ParticleSystem7 = Particle("ParticleSystem7", item);
         ii.ParticleSystem8 = Particle("ParticleSystem8", item);

@@ -326,7 +326,7 @@ public static class Scene
         Transparent(gt.imageSelect);
         gt.textSelect = Label("TextSelect", gt.imageSelect, 0, 0, "", typeof(TextAlpha));
         Transparent(gt.textSelect);
-        gt.imageUnbelievable = Img("ImageUnbelievable", canvasGameText, 0, -500, 600, 150, typeof(ImageAmazing));
+        gt.imageUnbelievable = Img("ImageUnbelievable", canvasGameText, 0, -500, 600, 150, typeof(UIAlpha), typeof(UIScale), typeof(ImageAmazing));
         Top(gt.imageUnbelievable);
         gt.imageUnbelievable.transform.localScale = Vector3.zero;
         Transparent(gt.imageUnbelievable);
@@ -352,7 +352,7 @@ public static class Scene
         gt.imageAnimations = new GameObject[8];
         for (int i = 0; i < 8; i++)
         {
-            gt.imageAnimations[i] = Img("ImageAnimation" + i, gt.Images, -420 + 120 * i, 0, 100, 100, typeof(Animation), typeof(ImageAnimation));
+            gt.imageAnimations[i] = Img("ImageAnimation" + i, gt.Images, -420 + 120 * i, 0, 100, 100, typeof(Animation), typeof(UIAlpha), typeof(ImageAnimation));
             Transparent(gt.imageAnimations[i]);
         }
         gt.gameObjectGift = N("Gift", canvasGameText, 0, -100, 300, 300, typeof(CanvasGroup), typeof(CanvasAlpha), typeof(Animation), typeof(GameObjectGift));
@@ -412,6 +412,9 @@ public static class Scene
         Label("TextBonusTitle", bw.imageBonusBox, 0, 360, "BONUS WORDS");
         bw.textBonusGold = Label("TextBonusGold", bw.imageBonusBox, 0, -360, "");
         bw.imageProgress1 = Img("ImageProgress", bw.imageBonusBox, 0, -300, 800, 30);
+        bw.imageBonusBox.AddComponent<Button>().onClick.AddPersistentListener(bw, "Nothing");
+        canvasBonusWord.AddComponent<Image>();
+        canvasBonusWord.AddComponent<Button>().onClick.AddPersistentListener(bw, "CanvansClose");
         bw.textBonusWords = N("TextBonusWords", bw.imageBonusBox, 0, 0, 900, 600);
         var entry = Btn("ButtonTextWord", canvasBonusWord, 0, 0, null, typeof(ButtonTextWord));
         entry.SetActive(false);

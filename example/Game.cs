@@ -130,9 +130,8 @@ public class Game
         return null;
     }
 
-    List<Button> Tappable()
+    static List<Button> Tappable(List<GameObject> drawn)
     {
-        var drawn = Drawn();
         var targets = drawn.Where(go => go.GetComponent<Graphic>() is Graphic g && g.raycastTarget && Raycasts(go) && Visible(go))
             .Select(go => (go, ScreenRect(go), Order(go))).ToList();
         return drawn.Select(o => o.GetComponent<Button>())
@@ -152,18 +151,19 @@ public class Game
     public string Show()
     {
         var sb = new StringBuilder();
-        foreach (var go in Drawn())
+        var drawn = Drawn();
+        foreach (var go in drawn)
         {
             var text = go.GetComponent<Text>();
             if (text != null && !string.IsNullOrEmpty(text.text) && Visible(go))
                 sb.Append("text \"").Append(text.text.Replace("\n", "\\n")).Append("\" at ").Append(At(go)).Append('\n');
         }
-        foreach (var go in Drawn())
+        foreach (var go in drawn)
             if (go.GetComponent<Image>() is Image image && (Marks.Contains(go.name) || image.sprite?.name == "TileRed") && Visible(go))
                 sb.Append("mark ").Append(Marks.Contains(go.name) ? go.name : "TileRed").Append(" at ").Append(At(go)).Append('\n');
         foreach (var played in Host.TakeHeard())
             sb.Append(played.Contains(' ') ? "animation " : "sound ").Append(played).Append('\n');
-        foreach (var b in Tappable())
+        foreach (var b in Tappable(drawn))
             sb.Append("button ").Append(b.gameObject.name).Append(" at ").Append(At(b.gameObject)).Append('\n');
         return sb.ToString();
     }
@@ -172,7 +172,7 @@ public class Game
 
     string Tap(string name, int nth)
     {
-        var button = Tappable().Where(b => b.gameObject.name == name).Skip(nth - 1).FirstOrDefault();
+        var button = Tappable(Drawn()).Where(b => b.gameObject.name == name).Skip(nth - 1).FirstOrDefault();
         if (button == null) return "no button " + name + " to tap\n";
         var trigger = button.GetComponent<EventTrigger>();
         Fire(trigger, EventTriggerType.PointerDown);

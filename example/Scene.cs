@@ -85,6 +85,13 @@ public static class Scene
 
     static GameObject Particle(string name, GameObject parent) => N(name, parent, 0, 0, 10, 10, typeof(ParticleSystem));
 
+    /// <summary>Fills each ParticleSystem* field of a script with a particle object under parent.</summary>
+    static void Particles(Component script, GameObject parent)
+    {
+        foreach (var f in script.GetType().GetFields())
+            if (f.FieldType == typeof(GameObject) && f.Name.StartsWith("ParticleSystem")) f.SetValue(script, Particle(f.Name, parent));
+    }
+
     static void Link(GameObject button, Component target, string method) =>
         button.GetComponent<Button>().onClick.AddPersistentListener(target, method);
 
@@ -137,12 +144,7 @@ public static class Scene
         }
 
         var particleGo = N("ControlParticle", null, 0, 0, 0, 0, typeof(ControlParticle));
-        var cp = particleGo.GetComponent<ControlParticle>();
-        cp.ParticleSystem0 = Particle("ParticleSystem0", particleGo);
-        cp.ParticleSystem1 = Particle("ParticleSystem1", particleGo);
-        cp.ParticleSystem2 = Particle("ParticleSystem2", particleGo);
-        cp.ParticleSystem3 = Particle("ParticleSystem3", particleGo);
-        cp.ParticleSystem4 = Particle("ParticleSystem4", particleGo);
+        Particles(particleGo.GetComponent<ControlParticle>(), particleGo);
 
         N("GameAds", null, 0, 0, 0, 0, typeof(GameAds));
 
@@ -300,12 +302,7 @@ public static class Scene
         cg.textBonusCount2 = Label("TextBonusCount2", canvasGame, 330, -780, "");
         var item = Prefab(Img("ImageItem", null, 0, 0, 130, 130, typeof(Animation), typeof(ImageItem)));
         item.GetComponent<Image>().raycastTarget = false;
-        var ii = item.GetComponent<ImageItem>();
-        ii.ParticleSystem7 = Particle("ParticleSystem7", item);
-        ii.ParticleSystem8 = Particle("ParticleSystem8", item);
-        ii.ParticleSystem9 = Particle("ParticleSystem9", item);
-        ii.ParticleSystem10 = Particle("ParticleSystem10", item);
-        ii.ParticleSystem11 = Particle("ParticleSystem11", item);
+        Particles(item.GetComponent<ImageItem>(), item);
         cg.imageItem = item;
 
         // the word list and the level-complete screen
@@ -340,10 +337,7 @@ public static class Scene
         gt.textNext = Label("TextNext", gt.buttonNext, 0, 0, "", typeof(TextAlpha));
         var next = gt.buttonNext.GetComponent<ButtonNext>();
         next.controlMain = controlMainGo;
-        next.ParticleSystem11 = Particle("ParticleSystem11", gt.buttonNext);
-        next.ParticleSystem12 = Particle("ParticleSystem12", gt.buttonNext);
-        next.ParticleSystem13 = Particle("ParticleSystem13", gt.buttonNext);
-        next.ParticleSystem14 = Particle("ParticleSystem14", gt.buttonNext);
+        Particles(next, gt.buttonNext);
         gt.buttonCollect = Btn("ButtonCollect", canvasGameText, 0, -450, null, typeof(UIAlpha), typeof(UIScale));
         gt.textCollect = Label("TextCollect", gt.buttonCollect, 0, 0, "COLLECT", typeof(TextAlpha));
         gt.imageGoldBig = Img("ImageGoldBig", canvasGameText, 0, -100, 200, 200);

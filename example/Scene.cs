@@ -335,6 +335,7 @@ public static class Scene
         gt.imageProgress2.GetComponent<ImageProgress>().ImageProgress1 = Img("ImageProgressFill", gt.imageProgress2, 0, 0, 700, 60);
         gt.buttonNext = Btn("ButtonNext", canvasGameText, 0, -450, null, typeof(UIAlpha), typeof(Animation), typeof(ButtonNext));
         gt.textNext = Label("TextNext", gt.buttonNext, 0, 0, "", typeof(TextAlpha));
+        gt.buttonNext.GetComponent<Button>().interactable = false;
         var next = gt.buttonNext.GetComponent<ButtonNext>();
         next.controlMain = controlMainGo;
         Particles(next, gt.buttonNext);
@@ -409,7 +410,11 @@ public static class Scene
         bw.imageBonusBox.AddComponent<Button>().onClick.AddPersistentListener(bw, "Nothing");
         canvasBonusWord.AddComponent<Image>();
         canvasBonusWord.AddComponent<Button>().onClick.AddPersistentListener(bw, "CanvansClose");
-        bw.textBonusWords = N("TextBonusWords", bw.imageBonusBox, 0, 0, 900, 600);
+        bw.textBonusWords = N("TextBonusWords", bw.imageBonusBox, 0, 0, 900, 600, typeof(GridLayoutGroup));
+        var grid = bw.textBonusWords.GetComponent<GridLayoutGroup>();
+        grid.cellSize = new Vector2(300, 80);
+        grid.spacing = new Vector2(0, 20);
+        grid.constraintCount = 3;
         var entry = Btn("ButtonTextWord", canvasBonusWord, 0, 0, null, typeof(ButtonTextWord));
         entry.SetActive(false);
         entry.GetComponent<ButtonTextWord>().controlMain = controlMainGo;
@@ -429,6 +434,7 @@ public static class Scene
         var level = canvasLevel.GetComponent<CanvasLevel>();
         level.imagePlane = N("ImagePlane", canvasLevel, 0, 0, 1000, 1920);
         level.imageChapter = level.imagePlane;
+        canvasLevel.GetComponent<ScrollRect>().content = level.imagePlane.GetComponent<RectTransform>();
         var chapterControl = N("ChapterControl", level.imagePlane, 0, -15, 1000, 180, typeof(ChapterControl));
         Top(chapterControl);
         chapterControl.GetComponent<RectTransform>().pivot = new Vector2(0.5f, 1);
@@ -440,6 +446,7 @@ public static class Scene
         var shop = canvasShop.GetComponent<CanvasShop>();
         shop.controlMain = controlMainGo;
         shop.ImagePlaneShop = N("ImagePlaneShop", canvasShop, 0, 0, 1000, 2600);
+        canvasShop.GetComponent<ScrollRect>().content = shop.ImagePlaneShop.GetComponent<RectTransform>();
         shop.buttonMagnifier = cg.buttonMagnifier;
         shop.buttonHint = cg.buttonHint;
         shop.buttonReset = cg.buttonReset;
@@ -474,6 +481,7 @@ public static class Scene
         theme.controlMain = controlMainGo;
         theme.canvasMain = canvasMain;
         theme.ImagePlaneTheme = N("ImagePlaneTheme", canvasTheme, 0, 0, 1080, 2600);
+        canvasTheme.GetComponent<ScrollRect>().content = theme.ImagePlaneTheme.GetComponent<RectTransform>();
         var themeControl = N("ThemeControl", theme.ImagePlaneTheme, -360, 1000, 360, 628, typeof(ThemeControl));
         themeControl.SetActive(false);
         theme.ThemeControl = themeControl;

@@ -35,6 +35,12 @@ public class MenuTests
         p.Do("tap ButtonLevelList", "wait 1.5", "tap Level1", "wait 5");
         Assert.Contains("LEVEL 1", p.Texts());
         Assert.Contains("ButtonHint", p.Buttons());
+        p.Do("type InputFieldTest 15", "wait 1", "tap ButtonLevelList", "wait 1.5");
+        Assert.DoesNotContain("CHAPTER 1", p.Texts());
+        p.Do("drag 540 1000 540 500", "wait 1");
+        Assert.Contains("CHAPTER 1", p.Texts());
+        p.Do("tap ButtonChapter", "wait 1.5", "tap Level3", "wait 5");
+        Assert.Contains("LEVEL 3", p.Texts());
     }
 
     [Fact]
@@ -80,6 +86,11 @@ public class MenuTests
         var p = new Player();
         p.Do("wait 1", "tap ButtonShop", "wait 1", "tap ButtonGold240", "tap ButtonBigBundle");
         Assert.Equal(100, p.Gold);
+        Assert.DoesNotContain("ButtonGold28800", p.Buttons());
+        p.Do("drag 540 500 540 1500");
+        Assert.Equal("", p.Do("tap ButtonGold28800"));
+        Assert.Equal(100, p.Gold);
+        p.Do("drag 540 1500 540 500");
         Assert.Equal("", p.Saved("game_hint.txt"));
         Store.PayNextPurchase();
         p.Do("tap ButtonGold240");
@@ -164,7 +175,9 @@ public class MenuTests
         p.Do("type InputFieldTest 1", "wait 1");
         p.PlayFromMenu();
         p.Solve(Player.Level(0).ToList());
-        p.Do("wait 5", "key escape", "wait 5");
+        p.Do("key escape", "wait 2");
+        Assert.Contains("LEVEL 1 COMPLETE", p.Texts());
+        p.Do("wait 3", "key escape", "wait 5");
         Assert.Contains("LEVEL 2", p.Texts());
     }
 
@@ -175,7 +188,7 @@ public class MenuTests
         p.Do("wait 2", "tap ButtonTest1");
         Assert.Equal(200, p.Gold);
         Assert.Contains(p.Texts(), t => t.StartsWith("59.") || t.StartsWith("60"));
-        foreach (string bad in new[] { "", "0", "2201" })
+        foreach (string bad in new[] { "", "0", "2201", "abc" })
         {
             p.Do("type InputFieldTest " + bad, "wait 1");
             Assert.Contains("LEVEL 1", p.Texts());

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
@@ -19,12 +20,17 @@ public class ProgressTests
         Assert.DoesNotContain("ButtonWordClose", p.Buttons());
 
         var bonus = Player.Meanings().Where(x => !words.Contains(x) && x != w).ToList();
-        string b = null;
-        for (int i = 0; b == null && i < 60; i++)
-            if ((b = p.DragAnyWord(bonus)) == null) p.Do("tap ButtonTest1", "tap ButtonReset", "wait 1");
-        Assert.NotNull(b);
-        p.Do("tap ButtonBonusWord", "wait 1", "tap ButtonTextWord", "wait 1");
-        Assert.Contains(p.Texts(), t => t.Contains("<size=70>" + b.ToLower() + "</size>"));
+        var found = new List<string>();
+        for (int i = 0; found.Count < 2 && i < 60; i++)
+            if (p.DragAnyWord(bonus.Except(found)) is string b) found.Add(b); else p.Do("tap ButtonTest1", "tap ButtonReset", "wait 1");
+        Assert.Equal(2, found.Count);
+        p.Do("tap ButtonBonusWord", "wait 1");
+        var shown = p.Screen();
+        var at = found.Select(f => shown.First(i => i.Kind == "text" && i.Name == f)).Select(i => (i.X, i.Y)).ToList();
+        Assert.NotEqual(at[0], at[1]);
+        int older = shown.Where(i => i.Name == "ButtonTextWord").ToList().FindIndex(i => (i.X, i.Y) == at[0]) + 1;
+        p.Do($"tap ButtonTextWord {older}", "wait 1");
+        Assert.Contains(p.Texts(), t => t.Contains("<size=70>" + found[0].ToLower() + "</size>"));
     }
 
     [Fact]

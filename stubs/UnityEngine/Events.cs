@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.Events: UnityEvent with the listeners that code adds at run time and the
 // links that the scene editor wires (AddPersistentListener is this stand-in's own, for the host).
-// Instantiate copies only the scene's links, as Unity does.
+// Instantiate copies only the scene's links, as Unity does. An exception in a listener is printed and
+// ends that call, as when the event system calls it.
 using System;
 using System.Collections.Generic;
 
@@ -43,8 +44,12 @@ namespace UnityEngine.Events
         public void RemoveListener(UnityAction call) => listeners.Remove(call);
         public void Invoke()
         {
-            InvokePersistent(new object[0]);
-            foreach (var l in listeners.ToArray()) l();
+            try
+            {
+                InvokePersistent(new object[0]);
+                foreach (var l in listeners.ToArray()) l();
+            }
+            catch (Exception e) { Debug.LogException(e); }
         }
     }
 
@@ -55,8 +60,12 @@ namespace UnityEngine.Events
         public void RemoveListener(UnityAction<T0> call) => listeners.Remove(call);
         public void Invoke(T0 arg)
         {
-            InvokePersistent(new object[] { arg });
-            foreach (var l in listeners.ToArray()) l(arg);
+            try
+            {
+                InvokePersistent(new object[] { arg });
+                foreach (var l in listeners.ToArray()) l(arg);
+            }
+            catch (Exception e) { Debug.LogException(e); }
         }
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's player loop. Host is this stand-in's own class, not Unity's: the
 // example (the host) builds the scene dormant, then calls Boot and Step, and injects touches and
 // keys. It wakes components, runs Start, Update, Invoke calls, coroutines and end-of-frame destroys,
-// and copies objects on Instantiate the way Unity serializes them.
+// and copies objects on Instantiate the way Unity serializes them. An exception thrown by a script is
+// printed and the frame goes on, as in Unity.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -124,7 +125,7 @@ namespace UnityEngine
             }
             if (m == null) return;
             try { m.Invoke(b, null); }
-            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+            catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
         }
 
         internal static void StepCoroutine(Coroutine c)
@@ -133,7 +134,10 @@ namespace UnityEngine
             while (c.stack.Count > 0)
             {
                 var top = c.stack.Peek();
-                if (!top.MoveNext()) { c.stack.Pop(); continue; }
+                bool more;
+                try { more = top.MoveNext(); }
+                catch (Exception e) { Debug.LogException(e); break; }
+                if (!more) { c.stack.Pop(); continue; }
                 if (top.Current is IEnumerator inner) { c.stack.Push(inner); continue; }
                 c.waiting = top.Current;
                 return;

@@ -72,6 +72,7 @@ namespace UnityEngine
         static readonly bool on = !string.IsNullOrEmpty(Environment.GetEnvironmentVariable("WORDGAME_DEBUG"));
         public static void Log(object message) { if (on) Console.Error.WriteLine(message); }
         public static void LogWarning(object message) => Log(message);
+        public static void LogException(Exception exception) => Console.Error.WriteLine(exception);
     }
 
     public class TextAsset : Object

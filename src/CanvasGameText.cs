@@ -57,7 +57,7 @@ public class CanvasGameText : MonoBehaviour {
 
     bool isReturn;
 
-    readonly float moveOffset;
+    readonly float moveOffset = 100;
 
     public ParticleSystem confenti1;
     public ParticleSystem confenti2;
@@ -121,11 +121,11 @@ public class CanvasGameText : MonoBehaviour {
     public void ShowNext(int level) {
         levelNow = level;
         SetWord();
-        // Both branches show the same label. Only the else branch sets isReturn, which makes
-        // UpLevelButtonNext show RETURN once the chapter's last level (chapter*10) is reached.
-        // isReturn is never reset here.
+        // Both branches show the same label. isReturn makes UpLevelButtonNext show RETURN once
+        // the chapter's last level (chapter*10) is reached.
         if (level + 1 < chapter * 10) {
             textNext.GetComponent<Text>().text = "LEVEL " + (level + 1);
+            isReturn = false;
         }
         else {
             textNext.GetComponent<Text>().text = "LEVEL " + (level + 1);
@@ -495,17 +495,15 @@ public class CanvasGameText : MonoBehaviour {
                 // These local lists only hold the current row. They are cleared after centring so
                 // the next row's shift does not move earlier rows.
                 foreach (RectTransform rt in images) {
-                    // The shift is applied to world position while layout uses anchoredPosition3D.
-                    // This only matches when the parent scale is 1.
-                    rt.position = rt.position + new Vector3(temp3, 0, 0);
+                    rt.anchoredPosition3D = rt.anchoredPosition3D + new Vector3(temp3, 0, 0);
                 }
                 images.Clear();
                 foreach (RectTransform rt in buttons) {
-                    rt.position = rt.position + new Vector3(temp3, 0, 0);
+                    rt.anchoredPosition3D = rt.anchoredPosition3D + new Vector3(temp3, 0, 0);
                 }
                 buttons.Clear();
                 foreach (RectTransform rt in canRemoves) {
-                    rt.position = rt.position + new Vector3(temp3, 0, 0);
+                    rt.anchoredPosition3D = rt.anchoredPosition3D + new Vector3(temp3, 0, 0);
                 }
                 canRemoves.Clear();
                 startPosition -= new Vector3(0, completeSize.x * temp*1.2f, 0);
@@ -564,15 +562,15 @@ public class CanvasGameText : MonoBehaviour {
                     startPosition -= new Vector3(completeSize.x * temp, 0, 0);
                     temp3 = (520 - startPosition.x) / 2;
                     foreach (RectTransform rt in images) {
-                        rt.position = rt.position + new Vector3(temp3, 0, 0);
+                        rt.anchoredPosition3D = rt.anchoredPosition3D + new Vector3(temp3, 0, 0);
                     }
                     images.Clear();
                     foreach (RectTransform rt in buttons) {
-                        rt.position = rt.position + new Vector3(temp3, 0, 0);
+                        rt.anchoredPosition3D = rt.anchoredPosition3D + new Vector3(temp3, 0, 0);
                     }
                     buttons.Clear();
                     foreach (RectTransform rt in canRemoves) {
-                        rt.position = rt.position + new Vector3(temp3, 0, 0);
+                        rt.anchoredPosition3D = rt.anchoredPosition3D + new Vector3(temp3, 0, 0);
                     }
                     canRemoves.Clear();
                     startPosition -= new Vector3(0, completeSize.x * temp * 1.2f, 0);
@@ -590,15 +588,15 @@ public class CanvasGameText : MonoBehaviour {
         startPosition -= new Vector3(completeSize.x * temp, 0, 0);
         temp3 = (520 - startPosition.x) / 2;
         foreach (RectTransform rt in images) {
-            rt.position = rt.position + new Vector3(temp3, 0, 0);
+            rt.anchoredPosition3D = rt.anchoredPosition3D + new Vector3(temp3, 0, 0);
         }
         images.Clear();
         foreach (RectTransform rt in buttons) {
-            rt.position = rt.position + new Vector3(temp3, 0, 0);
+            rt.anchoredPosition3D = rt.anchoredPosition3D + new Vector3(temp3, 0, 0);
         }
         buttons.Clear();
         foreach (RectTransform rt in canRemoves) {
-            rt.position = rt.position + new Vector3(temp3, 0, 0);
+            rt.anchoredPosition3D = rt.anchoredPosition3D + new Vector3(temp3, 0, 0);
         }
         canRemoves.Clear();
         Debug.Log("Row:" + row);

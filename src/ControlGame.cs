@@ -1267,9 +1267,10 @@ public class ControlGame : MonoBehaviour
 			SaveMagnifiterCountSave(magnifiterCountSave);
 			SaveCanvasQuadOffset(canvasQuadOffset);
 			SaveMagnifiterNoSave(magnifiterNo);
-			// Once a magnifier word finishes, the stored magnifier number and both hint counters
-			// are cleared, so a reload does not replay hints for a word that is already gone.
-			if(clearNo)
+			// Once a magnifier word finishes, and until its removal has played out (isAutoMove),
+			// the stored magnifier number and both hint counters are cleared, so a reload does not
+			// replay hints for a word that is already gone.
+			if(clearNo || isAutoMove)
 			{
 				ClearMagnifiterNoSave();
 				SaveMagnifiterCountSave(0);
@@ -1468,6 +1469,7 @@ public class ControlGame : MonoBehaviour
 		if(isAutoMove)
 		{
 			magnifiterNo = -1;
+			ClearQuadMagnifiter();
 			isAutoMove = false;
 		}
 		// Stops pending Invoke calls such as the delayed horizontal move or MagnifiterRemove, so
@@ -1500,10 +1502,14 @@ public class ControlGame : MonoBehaviour
 
 	public void GameStopNow()
 	{
+		CancelInvoke("GameHorizontalMove");
+		CancelInvoke("MagnifiterRemove");
+		CancelInvoke("GameSaveInvoke");
 		if(!isWin && isStart)
 		{
 			GameSave();
 		}
+		isAutoMove = false;
 		isStart = false;
 		p1 = null;
 		p2 = null;
@@ -2059,6 +2065,8 @@ public class ControlGame : MonoBehaviour
 		if(bonusWordsCount >= bonusNeedCount)
 		{
 			buttonBonusWord.GetComponent<Button>().interactable = false;
+			CancelInvoke("PlayAnimationBonus");
+			CancelInvoke("PlayAnimationBonusWords");
 			Invoke("PlayAnimationBonus", 1.0f);
 			Invoke("PlayAnimationBonusWords", 2.0f);
 		}

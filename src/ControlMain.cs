@@ -91,6 +91,8 @@ public class ControlMain : MonoBehaviour
 		this.controlGame.GetComponent<ControlGame>().SetChapters(this.chapter);
 		this.isAllComplete = this.LoadIsAllComplete();
 		this.isBuyAds = this.LoadIsBuyAds();
+		// 設定 NEW 
+		this.newTheme = this.LoadNewTheme();
 		// 設定解鎖 
 		int unlock = this.LoadUnlock();
 		this.SetUnlock(unlock);
@@ -110,8 +112,6 @@ public class ControlMain : MonoBehaviour
 		this.canvasShop.GetComponent<CanvasMessageMox>().Hide();
 		// 設定顯示 
 		this.canvasBackground.GetComponent<CanvasBackground>().Display();
-		// 設定 NEW 
-		this.newTheme = this.LoadNewTheme();
 		// Restores the "NEW" badges. The array always has themeCount entries, even when the file
 		// is empty.
 		for (int i = 0; i < this.newTheme.Length; i++)
@@ -321,6 +321,7 @@ public class ControlMain : MonoBehaviour
 		{
 			this.ShowCanvasGame();
 			this.canvasPrevious = this.canvasMain;
+			this.messageBox = null;
 		}
 		else if (this.canvasPrevious == this.canvasTheme)
 		{
@@ -1513,8 +1514,9 @@ public class ControlMain : MonoBehaviour
 		select j;
 		foreach (JToken jtoken in source)
 		{
-			// The split lists are declared outside this loop. A second matching dictionary entry
-			// adds to the lists that were already filled and sorted.
+			// The split lists are declared outside this loop and emptied for each matching entry.
+			list.Clear();
+			list2.Clear();
 			using (IEnumerator<JToken> enumerator2 = jtoken["PartOfSpeechMeanings"].Children().GetEnumerator())
 			{
 				while (enumerator2.MoveNext())

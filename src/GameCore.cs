@@ -1277,8 +1277,8 @@ public class GameCore
     public List<int> GetInsertVerticalWithMoveUpJs (int length, List<int> column)
     {
         List<int> temps = new List<int> ();
-        int n = 0;
         foreach (int item in column) {
+            int n = 0;
             for (int i = 0; i < dataHeight; i++) {
                 if (data [i, item].c == 0) {
                     n++;

@@ -31,10 +31,13 @@ public class SmallReferences : MonoBehaviour
     }
     IEnumerator LoadBannerPromote(string url, Image img)
     {
-        // A failed download still yields a texture, so the sprite below is always created even on
-        // error.
+        // A failed download still yields a texture; on error the banner is left as it was.
         WWW www = new WWW(url);
         yield return www;
+        if (!string.IsNullOrEmpty(www.error))
+        {
+            yield break;
+        }
         // Pivot (0,0) is bottom-left; the sprite spans the whole downloaded texture.
         img.sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
 

@@ -48,6 +48,27 @@ public class HelpTests
         }
         Assert.True(p.Board().Count < tiles);
         Assert.Equal(0, p.Count("TileRed"));
+
+        // the player leaves, or the app ends, right after the magnifier's last letter: the level
+        // comes back playable, with that word gone and no magnifier pending
+        tiles = p.Board().Count;
+        MagnifyAWordAway(p);
+        p.Do("tap ButtonBack", "wait 2");
+        p.PlayFromMenu();
+        Assert.Equal(0, p.Count("TileRed"));
+        Assert.True(p.Board().Count >= tiles - Player.Level(0).Max(w => w.Length));
+        MagnifyAWordAway(p);
+        var again = p.Restart();
+        again.PlayFromMenu();
+        Assert.Equal(0, again.Count("TileRed"));
+        Assert.Contains("ButtonMagnifier", again.Buttons());
+    }
+
+    /// <summary>Taps the magnifier until a tap costs nothing: the tap before it ended a word.</summary>
+    static void MagnifyAWordAway(Player p)
+    {
+        for (int i = 0; i < 8; i++) p.Do("tap ButtonTest1");
+        for (int gold = p.Gold, i = 0; i < 12 && p.Do("tap ButtonMagnifier", "wait 0.1") == "" && p.Gold < gold; i++) gold = p.Gold;
     }
 
     [Fact]

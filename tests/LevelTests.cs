@@ -24,10 +24,12 @@ public class LevelTests
         words.Remove(first);
         Assert.Equal(tiles - first.Length, p.Board().Count);
         foreach (char c in first) Assert.Contains(c.ToString(), p.Texts().Where(t => t.Length == 1));
+        int y = p.Screen().First(i => i.Name == first).Y;
 
         p.Solve(words);
         p.Do("wait 2");
         Assert.Contains("LEVEL 1 COMPLETE", p.Texts());
+        Assert.InRange(p.Screen().First(i => i.Name == first).Y, y - 102, y - 98);
         p.Do("wait 3");
         Assert.Contains("ButtonNext", p.Buttons());
         p.Do("tap ButtonNext", "wait 4");
@@ -37,6 +39,13 @@ public class LevelTests
         again.Do("wait 2");
         Assert.Contains("LEVEL 2", again.Texts());
         Assert.Equal(100, again.Gold);
+
+        // on a scaled canvas, as a canvas scaler makes it, each row of word slots stays centred
+        foreach (var canvas in new[] { "CanvasGameText", "CanvasGameTextButton" })
+            UnityEngine.GameObject.Find(canvas).transform.localScale = new UnityEngine.Vector3(0.5f, 0.5f, 1);
+        again.PlayFromMenu();
+        foreach (var row in again.Screen().Where(i => i.Name == "ImageComplete").GroupBy(i => i.Y))
+            Assert.InRange(row.Min(i => i.X) + row.Max(i => i.X), 1078, 1082);
     }
 }
 
@@ -75,5 +84,18 @@ public class BonusTests
         Assert.Equal(gold + 10, p.Gold);
         Assert.Equal("10", p.Saved("game_bonus_need.txt"));
         Assert.Equal("0", p.Saved("game_bonus_count.txt"));
+
+        // a second bonus word found while the full meter waits to pay out is not paid twice
+        System.IO.File.WriteAllText(System.IO.Path.Combine(p.Data, "game_bonus_count.txt"), "9");
+        var again = p.Restart();
+        again.PlayFromMenu();
+        for (int tries = 0; tries < 100 && again.Board() is var board && bonus.Except(found).Count(w => Player.Find(w, board) != null) < 2; tries++)
+            again.Do("tap ButtonTest1", "tap ButtonReset", "wait 1");
+        gold = again.Gold;
+        found.Add(again.DragAnyWord(bonus.Except(found)));
+        Assert.NotNull(again.DragAnyWord(bonus.Except(found)));
+        again.Do("wait 4");
+        Assert.Equal("20", again.Saved("game_bonus_need.txt"));
+        Assert.Equal(gold + 15, again.Gold);
     }
 }

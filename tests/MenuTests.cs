@@ -212,6 +212,10 @@ public class MenuTests
         string png = Path.Combine(p.Data, "banner.png");
         File.WriteAllBytes(png, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAIAAAADCAYAAAC56t6BAAAAEUlEQVR4nGP8z8DwnwEIGAEAIw0C/0p8OZcAAAAASUVORK5CYII="));
         var banner = UnityEngine.GameObject.Find("ButtonPromo").GetComponent<SmallReferences>();
+        banner.ImageApp = new Uri(png + ".gone").AbsoluteUri;
+        banner.LoadImage();
+        p.Do("wait 0.1");
+        Assert.Equal(0, p.Count("ImagePromoBadge"));
         banner.ImageApp = new Uri(png).AbsoluteUri;
         banner.LoadImage();
         p.Do("wait 0.1");

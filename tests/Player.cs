@@ -60,7 +60,7 @@ public class Player
     /// <summary>Where a word lies in a straight run on the board, from the end that reads it.</summary>
     public ((int x, int y) from, (int x, int y) to)? Find(string word) => Find(word, Board());
 
-    static ((int x, int y) from, (int x, int y) to)? Find(string word, Dictionary<(int x, int y), char> board)
+    public static ((int x, int y) from, (int x, int y) to)? Find(string word, Dictionary<(int x, int y), char> board)
     {
         var xs = board.Keys.Select(k => k.x).Distinct().OrderBy(v => v).ToList();
         int step = xs.Count > 1 ? Enumerable.Range(1, xs.Count - 1).Min(i => xs[i] - xs[i - 1]) : 130;

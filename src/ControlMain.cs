@@ -7,7 +7,6 @@ using System.Text;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
@@ -22,7 +21,7 @@ public class ControlMain : MonoBehaviour
 	{
 		ControlMain.Instance = this;
 		// The test input field jumps straight to a level when editing ends (see ButtonTest5).
-		this.inputFieldTest.GetComponent<InputField>().onEndEdit.AddListener(new UnityAction<string>(this.ButtonTest5));
+		this.inputFieldTest.GetComponent<InputField>().onEndEdit.AddListener(this.ButtonTest5);
 		this.game = this.controlGame.GetComponent<ControlGame>();
 		this.level = 0;
 		// These are only placeholder values. Start overwrites level through SetLevel and gold
@@ -35,47 +34,47 @@ public class ControlMain : MonoBehaviour
 		Application.targetFrameRate = this.fps;
 		// The layout is designed for 1080x1920 portrait, so 1.7777778 is the 16:9 reference ratio.
 		this.scale = (float)Screen.height / (float)Screen.width;
-		Vector2 vi = default(Vector2);
+		Vector2 canvasSize;
 		// On screens taller than 16:9 the width stays 1080 and the height grows. For a 1080x2340
 		// screen, scale is about 2.1667, cameraSize is 1170 and the canvases become 1080x2340.
 		if (this.scale > 1.7777778f)
 		{
 			this.cameraSize = 540f * this.scale;
 			this.mainCamera.GetComponent<Camera>().orthographicSize = this.cameraSize;
-			vi = new Vector2(1080f, this.cameraSize * 2f);
+			canvasSize = new Vector2(1080f, this.cameraSize * 2f);
 		}
 		else
 		{
 			// On screens at or wider than 16:9 the height stays 1920 and the width grows. For a
 			// 1536x2048 screen, scale is 1.3333 and the canvases become 1440x1920. The camera
 			// keeps its scene size in this case.
-			vi = new Vector2(1920f / this.scale, 1920f);
+			canvasSize = new Vector2(1920f / this.scale, 1920f);
 		}
 		// Every canvas gets the same size, so a canvas added to the scene must also be listed here
 		// or it keeps its editor size.
-		this.canvasBackground.GetComponent<RectTransform>().sizeDelta = vi;
-		this.canvasButtonBack.GetComponent<RectTransform>().sizeDelta = vi;
-		this.canvasButtonDDD.GetComponent<RectTransform>().sizeDelta = vi;
-		this.canvasButtonShop.GetComponent<RectTransform>().sizeDelta = vi;
-		this.canvasMain.GetComponent<RectTransform>().sizeDelta = vi;
-		this.canvasGameTips.GetComponent<RectTransform>().sizeDelta = vi;
-		this.canvasGame.GetComponent<RectTransform>().sizeDelta = vi;
-		this.canvasQuad.GetComponent<RectTransform>().sizeDelta = vi;
-		this.canvasImagesBottom.GetComponent<RectTransform>().sizeDelta = vi;
-		this.canvasGameText.GetComponent<RectTransform>().sizeDelta = vi;
-		this.canvasGameTextButton.GetComponent<RectTransform>().sizeDelta = vi;
-		this.canvasBlack.GetComponent<RectTransform>().sizeDelta = vi;
-		this.canvasSettings.GetComponent<RectTransform>().sizeDelta = vi;
-		this.canvasBonusWord.GetComponent<RectTransform>().sizeDelta = vi;
-		this.canvasLevel.GetComponent<RectTransform>().sizeDelta = vi;
-		this.canvasShop.GetComponent<RectTransform>().sizeDelta = vi;
-		this.canvasFreeCoins.GetComponent<RectTransform>().sizeDelta = vi;
-		this.canvasTheme.GetComponent<RectTransform>().sizeDelta = vi;
-		this.canvasBuyTheme.GetComponent<RectTransform>().sizeDelta = vi;
-		this.canvasWord.GetComponent<RectTransform>().sizeDelta = vi;
-		this.canvasTest.GetComponent<RectTransform>().sizeDelta = vi;
-		this.canvasAnimation1.GetComponent<RectTransform>().sizeDelta = vi;
-		this.canvasAnimation2.GetComponent<RectTransform>().sizeDelta = vi;
+		this.canvasBackground.GetComponent<RectTransform>().sizeDelta = canvasSize;
+		this.canvasButtonBack.GetComponent<RectTransform>().sizeDelta = canvasSize;
+		this.canvasButtonDDD.GetComponent<RectTransform>().sizeDelta = canvasSize;
+		this.canvasButtonShop.GetComponent<RectTransform>().sizeDelta = canvasSize;
+		this.canvasMain.GetComponent<RectTransform>().sizeDelta = canvasSize;
+		this.canvasGameTips.GetComponent<RectTransform>().sizeDelta = canvasSize;
+		this.canvasGame.GetComponent<RectTransform>().sizeDelta = canvasSize;
+		this.canvasQuad.GetComponent<RectTransform>().sizeDelta = canvasSize;
+		this.canvasImagesBottom.GetComponent<RectTransform>().sizeDelta = canvasSize;
+		this.canvasGameText.GetComponent<RectTransform>().sizeDelta = canvasSize;
+		this.canvasGameTextButton.GetComponent<RectTransform>().sizeDelta = canvasSize;
+		this.canvasBlack.GetComponent<RectTransform>().sizeDelta = canvasSize;
+		this.canvasSettings.GetComponent<RectTransform>().sizeDelta = canvasSize;
+		this.canvasBonusWord.GetComponent<RectTransform>().sizeDelta = canvasSize;
+		this.canvasLevel.GetComponent<RectTransform>().sizeDelta = canvasSize;
+		this.canvasShop.GetComponent<RectTransform>().sizeDelta = canvasSize;
+		this.canvasFreeCoins.GetComponent<RectTransform>().sizeDelta = canvasSize;
+		this.canvasTheme.GetComponent<RectTransform>().sizeDelta = canvasSize;
+		this.canvasBuyTheme.GetComponent<RectTransform>().sizeDelta = canvasSize;
+		this.canvasWord.GetComponent<RectTransform>().sizeDelta = canvasSize;
+		this.canvasTest.GetComponent<RectTransform>().sizeDelta = canvasSize;
+		this.canvasAnimation1.GetComponent<RectTransform>().sizeDelta = canvasSize;
+		this.canvasAnimation2.GetComponent<RectTransform>().sizeDelta = canvasSize;
 	}
 
 	private void Start()
@@ -182,13 +181,13 @@ public class ControlMain : MonoBehaviour
 		// Converts 150 screen pixels into canvas units. For a 2340-pixel-high screen with a
 		// 2340-unit canvas the shift is 150. For a 1536x2048 screen with a 1920-unit canvas it is
 		// about 140.6.
-		float bottom = 150f / (float)Screen.height * this.canvasMain.GetComponent<RectTransform>().sizeDelta.y;
+		float bottom = 150f / Screen.height * this.canvasMain.GetComponent<RectTransform>().sizeDelta.y;
 		this.MoveBottomButton(bottom);
 	}
 
 	public void CloseBanner()
 	{
-		float bottom = 150f / (float)Screen.height * this.canvasMain.GetComponent<RectTransform>().sizeDelta.y;
+		float bottom = 150f / Screen.height * this.canvasMain.GetComponent<RectTransform>().sizeDelta.y;
 		this.ResetBottomButton(bottom);
 	}
 
@@ -514,7 +513,7 @@ public class ControlMain : MonoBehaviour
 		this.canvasImagesBottom.GetComponent<CanvasImagesBottom>().Display();
 		// 2 keeps the bottom images under the game canvases, which use 3 in EnableCanvasGame.
 		this.canvasImagesBottom.GetComponent<Canvas>().sortingOrder = 2;
-		base.Invoke("DisplayCanvasGame", 2f);
+		this.Invoke("DisplayCanvasGame", 2f);
 	}
 
 	public void DisplayCanvasGame()
@@ -539,8 +538,8 @@ public class ControlMain : MonoBehaviour
 		this.canvasGameText.GetComponent<CanvasGameText>().SetText(this.level, this.tips[this.level]);
 		// The board and the text appear 1.5 seconds after the game starts. Both are queued with
 		// Invoke so they can be cancelled by name.
-		base.Invoke("DisplayCanvasGameNow", 1.5f);
-		base.Invoke("DisplayCanvasGameText", 1.5f);
+		this.Invoke("DisplayCanvasGameNow", 1.5f);
+		this.Invoke("DisplayCanvasGameText", 1.5f);
 	}
 
 	public void DisplayCanvasGameNow()
@@ -895,10 +894,10 @@ public class ControlMain : MonoBehaviour
 		int result = 0;
 		if (fileStream.Length > 0L)
 		{
-			byte[] array = new byte[fileStream.Length];
-			fileStream.Read(array, 0, array.Length);
-			string @string = new UTF8Encoding().GetString(array);
-			result = Convert.ToInt32(@string);
+			byte[] bytes = new byte[fileStream.Length];
+			fileStream.Read(bytes, 0, bytes.Length);
+			string s = new UTF8Encoding().GetString(bytes);
+			result = Convert.ToInt32(s);
 		}
 		fileStream.Close();
 		return result;
@@ -920,10 +919,10 @@ public class ControlMain : MonoBehaviour
 		int result = 100;
 		if (fileStream.Length > 0L)
 		{
-			byte[] array = new byte[fileStream.Length];
-			fileStream.Read(array, 0, array.Length);
-			string @string = new UTF8Encoding().GetString(array);
-			result = Convert.ToInt32(@string);
+			byte[] bytes = new byte[fileStream.Length];
+			fileStream.Read(bytes, 0, bytes.Length);
+			string s = new UTF8Encoding().GetString(bytes);
+			result = Convert.ToInt32(s);
 		}
 		fileStream.Close();
 		return result;
@@ -932,33 +931,33 @@ public class ControlMain : MonoBehaviour
 	public void LoadWords()
 	{
 		// Each non-empty line has the form "w1;w2;...-tip". Only the first two '-' fields are
-		// used. A line without '-' throws on the array2[1] read.
+		// used. A line without '-' throws on the fields[1] read.
 		string text = Resources.Load("WordPilesLevel").ToString();
 		this.tips = new List<string>();
 		this.listStrings = new List<List<Word>>();
 		List<Word> list = new List<Word>();
-		foreach (string text2 in text.Split(new char[]
+		foreach (string line in text.Split(new char[]
 		{
 			'\n'
 		}, StringSplitOptions.RemoveEmptyEntries))
 		{
-			string[] array2 = text2.Split(new char[]
+			string[] fields = line.Split(new char[]
 			{
 				'-'
 			}, StringSplitOptions.RemoveEmptyEntries);
-			this.tips.Add(array2[1]);
-			string[] array3 = array2[0].Split(new char[]
+			this.tips.Add(fields[1]);
+			string[] words = fields[0].Split(new char[]
 			{
 				';'
 			});
 			list = new List<Word>();
 			int index = 0;
-			for (int j = 0; j < array3.Length; j++)
+			for (int j = 0; j < words.Length; j++)
 			{
 				bool exists = false;
 				foreach (Word word in list)
 				{
-					if (array3[j] == word.word)
+					if (words[j] == word.word)
 					{
 						exists = true;
 					}
@@ -967,7 +966,7 @@ public class ControlMain : MonoBehaviour
 				// position in the source line. For example, "a;b;a;c" gives a0, b1, c3.
 				if (!exists)
 				{
-					list.Add(new Word(array3[j], index));
+					list.Add(new Word(words[j], index));
 				}
 				index++;
 			}
@@ -991,18 +990,18 @@ public class ControlMain : MonoBehaviour
 		FileStream fileStream = new FileStream(Application.persistentDataPath + "/game_word_list.txt", FileMode.OpenOrCreate);
 		if (fileStream.Length > 0L)
 		{
-			byte[] array = new byte[fileStream.Length];
-			fileStream.Read(array, 0, array.Length);
-			string @string = new UTF8Encoding().GetString(array);
-			string[] array2 = @string.Split(new char[]
+			byte[] bytes = new byte[fileStream.Length];
+			fileStream.Read(bytes, 0, bytes.Length);
+			string s = new UTF8Encoding().GetString(bytes);
+			string[] words = s.Split(new char[]
 			{
 				' '
 			});
-			foreach (string text in array2)
+			foreach (string word in words)
 			{
 				// Entries are keyed by string hash code. A word that appears twice in the file
 				// makes Dictionary.Add throw.
-				dictionary.Add(text.GetHashCode(), text);
+				dictionary.Add(word.GetHashCode(), word);
 			}
 		}
 		fileStream.Close();
@@ -1045,10 +1044,10 @@ public class ControlMain : MonoBehaviour
 		int result = 0;
 		if (fileStream.Length > 0L)
 		{
-			byte[] array = new byte[fileStream.Length];
-			fileStream.Read(array, 0, array.Length);
-			string @string = new UTF8Encoding().GetString(array);
-			result = Convert.ToInt32(@string);
+			byte[] bytes = new byte[fileStream.Length];
+			fileStream.Read(bytes, 0, bytes.Length);
+			string s = new UTF8Encoding().GetString(bytes);
+			result = Convert.ToInt32(s);
 		}
 		fileStream.Close();
 		return result;
@@ -1069,10 +1068,10 @@ public class ControlMain : MonoBehaviour
 		int result = 0;
 		if (fileStream.Length > 0L)
 		{
-			byte[] array = new byte[fileStream.Length];
-			fileStream.Read(array, 0, array.Length);
-			string @string = new UTF8Encoding().GetString(array);
-			result = Convert.ToInt32(@string);
+			byte[] bytes = new byte[fileStream.Length];
+			fileStream.Read(bytes, 0, bytes.Length);
+			string s = new UTF8Encoding().GetString(bytes);
+			result = Convert.ToInt32(s);
 		}
 		fileStream.Close();
 		return result;
@@ -1093,10 +1092,10 @@ public class ControlMain : MonoBehaviour
 		int result = 0;
 		if (fileStream.Length > 0L)
 		{
-			byte[] array = new byte[fileStream.Length];
-			fileStream.Read(array, 0, array.Length);
-			string @string = new UTF8Encoding().GetString(array);
-			result = Convert.ToInt32(@string);
+			byte[] bytes = new byte[fileStream.Length];
+			fileStream.Read(bytes, 0, bytes.Length);
+			string s = new UTF8Encoding().GetString(bytes);
+			result = Convert.ToInt32(s);
 		}
 		fileStream.Close();
 		return result;
@@ -1117,18 +1116,18 @@ public class ControlMain : MonoBehaviour
 		int result = 0;
 		if (fileStream.Length > 0L)
 		{
-			byte[] array = new byte[fileStream.Length];
-			fileStream.Read(array, 0, array.Length);
-			string @string = new UTF8Encoding().GetString(array);
+			byte[] bytes = new byte[fileStream.Length];
+			fileStream.Read(bytes, 0, bytes.Length);
+			string s = new UTF8Encoding().GetString(bytes);
 			// A file whose first character is NUL is read as theme 0 rather than passed to
 			// Convert.ToInt32.
-			if (@string[0] == '\0')
+			if (s[0] == '\0')
 			{
 				result = 0;
 			}
 			else
 			{
-				result = Convert.ToInt32(@string);
+				result = Convert.ToInt32(s);
 			}
 		}
 		fileStream.Close();
@@ -1138,21 +1137,21 @@ public class ControlMain : MonoBehaviour
 	public void SaveBackgroundUnlock(bool[] backgroundUnlock)
 	{
 		FileStream fileStream = new FileStream(Application.persistentDataPath + "/game_theme_unlock.txt", FileMode.Create);
-		byte[] array = new byte[backgroundUnlock.Length];
-		for (int i = 0; i < array.Length; i++)
+		byte[] bytes = new byte[backgroundUnlock.Length];
+		for (int i = 0; i < bytes.Length; i++)
 		{
 			if (backgroundUnlock[i])
 			{
 				// Unlock flags are stored as the ASCII characters '1' and '0', one per theme.
 				// Music, sound and the other flags are stored as raw bytes 1 and 0.
-				array[i] = 49;
+				bytes[i] = 49;
 			}
 			else
 			{
-				array[i] = 48;
+				bytes[i] = 48;
 			}
 		}
-		fileStream.Write(array, 0, array.Length);
+		fileStream.Write(bytes, 0, bytes.Length);
 		fileStream.Close();
 	}
 
@@ -1160,20 +1159,20 @@ public class ControlMain : MonoBehaviour
 	{
 		FileStream fileStream = new FileStream(Application.persistentDataPath + "/game_theme_unlock.txt", FileMode.OpenOrCreate);
 		// The result always has 16 slots. Slots not covered by the file stay locked.
-		bool[] array = new bool[16];
+		bool[] result = new bool[16];
 		if (fileStream.Length > 0L)
 		{
-			byte[] array2 = new byte[fileStream.Length];
-			fileStream.Read(array2, 0, array2.Length);
-			for (int i = 0; i < array2.Length; i++)
+			byte[] bytes = new byte[fileStream.Length];
+			fileStream.Read(bytes, 0, bytes.Length);
+			for (int i = 0; i < bytes.Length; i++)
 			{
-				if (array2[i] == 49)
+				if (bytes[i] == 49)
 				{
-					array[i] = true;
+					result[i] = true;
 				}
 				else
 				{
-					array[i] = false;
+					result[i] = false;
 				}
 			}
 		}
@@ -1182,25 +1181,25 @@ public class ControlMain : MonoBehaviour
 			// On a fresh install only theme 0 is unlocked.
 			bool[] defaults = new bool[16];
 			defaults[0] = true;
-			array = defaults;
+			result = defaults;
 		}
 		fileStream.Close();
-		return array;
+		return result;
 	}
 
 	public void SaveMusic(bool flag)
 	{
 		FileStream fileStream = new FileStream(Application.persistentDataPath + "/game_music.txt", FileMode.Create);
-		byte[] array = new byte[1];
+		byte[] bytes = new byte[1];
 		if (flag)
 		{
-			array[0] = 1;
+			bytes[0] = 1;
 		}
 		else
 		{
-			array[0] = 0;
+			bytes[0] = 0;
 		}
-		fileStream.Write(array, 0, array.Length);
+		fileStream.Write(bytes, 0, bytes.Length);
 		fileStream.Close();
 	}
 
@@ -1211,9 +1210,9 @@ public class ControlMain : MonoBehaviour
 		FileStream fileStream = new FileStream(Application.persistentDataPath + "/game_music.txt", FileMode.OpenOrCreate);
 		if (fileStream.Length > 0L)
 		{
-			byte[] array = new byte[1];
-			fileStream.Read(array, 0, array.Length);
-			result = (array[0] == 1);
+			byte[] bytes = new byte[1];
+			fileStream.Read(bytes, 0, bytes.Length);
+			result = (bytes[0] == 1);
 		}
 		fileStream.Close();
 		return result;
@@ -1222,16 +1221,16 @@ public class ControlMain : MonoBehaviour
 	public void SaveSound(bool flag)
 	{
 		FileStream fileStream = new FileStream(Application.persistentDataPath + "/game_sound.txt", FileMode.Create);
-		byte[] array = new byte[1];
+		byte[] bytes = new byte[1];
 		if (flag)
 		{
-			array[0] = 1;
+			bytes[0] = 1;
 		}
 		else
 		{
-			array[0] = 0;
+			bytes[0] = 0;
 		}
-		fileStream.Write(array, 0, array.Length);
+		fileStream.Write(bytes, 0, bytes.Length);
 		fileStream.Close();
 	}
 
@@ -1241,9 +1240,9 @@ public class ControlMain : MonoBehaviour
 		FileStream fileStream = new FileStream(Application.persistentDataPath + "/game_sound.txt", FileMode.OpenOrCreate);
 		if (fileStream.Length > 0L)
 		{
-			byte[] array = new byte[1];
-			fileStream.Read(array, 0, array.Length);
-			result = (array[0] == 1);
+			byte[] bytes = new byte[1];
+			fileStream.Read(bytes, 0, bytes.Length);
+			result = (bytes[0] == 1);
 		}
 		fileStream.Close();
 		return result;
@@ -1252,16 +1251,16 @@ public class ControlMain : MonoBehaviour
 	public void SaveIsAllComplete(bool flag)
 	{
 		FileStream fileStream = new FileStream(Application.persistentDataPath + "/game_complete.txt", FileMode.Create);
-		byte[] array = new byte[1];
+		byte[] bytes = new byte[1];
 		if (flag)
 		{
-			array[0] = 1;
+			bytes[0] = 1;
 		}
 		else
 		{
-			array[0] = 0;
+			bytes[0] = 0;
 		}
-		fileStream.Write(array, 0, array.Length);
+		fileStream.Write(bytes, 0, bytes.Length);
 		fileStream.Close();
 	}
 
@@ -1271,9 +1270,9 @@ public class ControlMain : MonoBehaviour
 		FileStream fileStream = new FileStream(Application.persistentDataPath + "/game_complete.txt", FileMode.OpenOrCreate);
 		if (fileStream.Length > 0L)
 		{
-			byte[] array = new byte[1];
-			fileStream.Read(array, 0, array.Length);
-			result = (array[0] == 1);
+			byte[] bytes = new byte[1];
+			fileStream.Read(bytes, 0, bytes.Length);
+			result = (bytes[0] == 1);
 		}
 		fileStream.Close();
 		return result;
@@ -1281,61 +1280,61 @@ public class ControlMain : MonoBehaviour
 
 	public void SaveNewTheme(bool[] news)
 	{
-		byte[] array = new byte[news.Length];
-		for (int i = 0; i < array.Length; i++)
+		byte[] bytes = new byte[news.Length];
+		for (int i = 0; i < bytes.Length; i++)
 		{
 			if (news[i])
 			{
-				array[i] = 1;
+				bytes[i] = 1;
 			}
 			else
 			{
-				array[i] = 0;
+				bytes[i] = 0;
 			}
 		}
 		FileStream fileStream = new FileStream(Application.persistentDataPath + "/game_new_theme.txt", FileMode.Create);
-		fileStream.Write(array, 0, array.Length);
+		fileStream.Write(bytes, 0, bytes.Length);
 		fileStream.Close();
 	}
 
 	public bool[] LoadNewTheme()
 	{
-		// The array has themeCount (9) entries, regardless of how long the file is.
-		bool[] array = new bool[this.themeCount];
+		// The result has themeCount (9) entries, regardless of how long the file is.
+		bool[] result = new bool[this.themeCount];
 		FileStream fileStream = new FileStream(Application.persistentDataPath + "/game_new_theme.txt", FileMode.OpenOrCreate);
 		if (fileStream.Length > 0L)
 		{
-			byte[] array2 = new byte[fileStream.Length];
-			fileStream.Read(array2, 0, array2.Length);
-			for (int i = 0; i < array2.Length; i++)
+			byte[] bytes = new byte[fileStream.Length];
+			fileStream.Read(bytes, 0, bytes.Length);
+			for (int i = 0; i < bytes.Length; i++)
 			{
-				if (array2[i] == 1)
+				if (bytes[i] == 1)
 				{
-					array[i] = true;
+					result[i] = true;
 				}
 				else
 				{
-					array[i] = false;
+					result[i] = false;
 				}
 			}
 		}
 		fileStream.Close();
-		return array;
+		return result;
 	}
 
 	public void SaveIsBuyAds(bool flag)
 	{
 		FileStream fileStream = new FileStream(Application.persistentDataPath + "/game_ads.txt", FileMode.Create);
-		byte[] array = new byte[1];
+		byte[] bytes = new byte[1];
 		if (flag)
 		{
-			array[0] = 1;
+			bytes[0] = 1;
 		}
 		else
 		{
-			array[0] = 0;
+			bytes[0] = 0;
 		}
-		fileStream.Write(array, 0, array.Length);
+		fileStream.Write(bytes, 0, bytes.Length);
 		fileStream.Close();
 	}
 
@@ -1345,9 +1344,9 @@ public class ControlMain : MonoBehaviour
 		FileStream fileStream = new FileStream(Application.persistentDataPath + "/game_ads.txt", FileMode.OpenOrCreate);
 		if (fileStream.Length > 0L)
 		{
-			byte[] array = new byte[1];
-			fileStream.Read(array, 0, array.Length);
-			result = (array[0] == 1);
+			byte[] bytes = new byte[1];
+			fileStream.Read(bytes, 0, bytes.Length);
+			result = (bytes[0] == 1);
 		}
 		fileStream.Close();
 		return result;
@@ -1405,8 +1404,7 @@ public class ControlMain : MonoBehaviour
 			return false;
 		}
 		this.canvasTheme.GetComponent<CanvasTheme>().SetUnlock(no);
-		bool[] unlock2 = this.canvasTheme.GetComponent<CanvasTheme>().GetUnlock();
-		this.SaveBackgroundUnlock(unlock2);
+		this.SaveBackgroundUnlock(this.canvasTheme.GetComponent<CanvasTheme>().GetUnlock());
 		return true;
 	}
 
@@ -1416,9 +1414,9 @@ public class ControlMain : MonoBehaviour
 		string[] level = this.canvasBackground.GetComponent<CanvasBackground>().GetLevel();
 		for (int i = 0; i < level.Length; i++)
 		{
-			int num = Convert.ToInt32(level[i]);
+			int requiredLevel = Convert.ToInt32(level[i]);
 			// Theme 0 is unlocked by default and is never flagged as new.
-			if (this.unlockLevel >= num && this.UnlockBackground(i) && i > 0)
+			if (this.unlockLevel >= requiredLevel && this.UnlockBackground(i) && i > 0)
 			{
 				this.canvasTheme.GetComponent<CanvasTheme>().SetNew(i);
 				this.newTheme[i] = true;
@@ -1504,105 +1502,73 @@ public class ControlMain : MonoBehaviour
 	/// </summary>
 	public WordMean GetWordMean(string word)
 	{
-		int num = 1;
-		List<JToken> list = new List<JToken>();
-		List<JToken> list2 = new List<JToken>();
-		List<string> list3 = new List<string>();
+		int number = 1;
+		List<JToken> withPartOfSpeech = new List<JToken>();
+		List<JToken> withoutPartOfSpeech = new List<JToken>();
+		List<string> meanings = new List<string>();
 		word = word.ToLower();
 		IEnumerable<JToken> source = from j in this.jArray
 		where j["Word"].ToString() == word
 		select j;
-		foreach (JToken jtoken in source)
+		foreach (JToken entry in source)
 		{
 			// The split lists are declared outside this loop and emptied for each matching entry.
-			list.Clear();
-			list2.Clear();
-			using (IEnumerator<JToken> enumerator2 = jtoken["PartOfSpeechMeanings"].Children().GetEnumerator())
+			withPartOfSpeech.Clear();
+			withoutPartOfSpeech.Clear();
+			foreach (JToken meaning in entry["PartOfSpeechMeanings"].Children())
 			{
-				while (enumerator2.MoveNext())
+				if (meaning["PartOfSpeech"] != null)
 				{
-					JToken jtoken2 = enumerator2.Current;
-					if (jtoken2["PartOfSpeech"] != null)
-					{
-						list.Add(jtoken2);
-					}
-					else
-					{
-						list2.Add(jtoken2);
-					}
+					withPartOfSpeech.Add(meaning);
+				}
+				else
+				{
+					withoutPartOfSpeech.Add(meaning);
 				}
 			}
-			this.SortPOSMList(list);
-			this.SortPOSMList(list2);
-			foreach (JToken jtoken3 in list)
+			this.SortPOSMList(withPartOfSpeech);
+			this.SortPOSMList(withoutPartOfSpeech);
+			foreach (JToken meaning in withPartOfSpeech)
 			{
-				string str = jtoken3["PartOfSpeech"].ToString();
-				foreach (JToken jtoken4 in jtoken3["MeaningList"])
+				string partOfSpeech = meaning["PartOfSpeech"].ToString();
+				foreach (JToken line in meaning["MeaningList"])
 				{
-					string text = jtoken4.ToString();
+					string text = line.ToString();
 					// Unity rich text uses <b>, so the dictionary's <strong> tags are rewritten.
 					text = text.Replace("<strong>", "<b>");
 					text = text.Replace("</strong>", "</b>");
-					if (str == string.Empty)
+					if (partOfSpeech == string.Empty)
 					{
-						list3.Add(string.Concat(new object[]
-						{
-							num,
-							".",
-							str,
-							string.Empty,
-							text
-						}));
+						meanings.Add(number + "." + partOfSpeech + text);
 					}
 					else
 					{
-						list3.Add(string.Concat(new object[]
-						{
-							num,
-							".(",
-							str,
-							")",
-							text
-						}));
+						meanings.Add(number + ".(" + partOfSpeech + ")" + text);
 					}
-					num++;
+					number++;
 				}
 			}
-			foreach (JToken jtoken5 in list2)
+			foreach (JToken meaning in withoutPartOfSpeech)
 			{
-				string str2 = string.Empty;
-				foreach (JToken jtoken6 in jtoken5["MeaningList"])
+				string partOfSpeech = string.Empty;
+				foreach (JToken line in meaning["MeaningList"])
 				{
-					string text2 = jtoken6.ToString();
-					text2 = text2.Replace("<strong>", "<b>");
-					text2 = text2.Replace("</strong>", "</b>");
-					if (str2 == string.Empty)
+					string text = line.ToString();
+					text = text.Replace("<strong>", "<b>");
+					text = text.Replace("</strong>", "</b>");
+					if (partOfSpeech == string.Empty)
 					{
-						list3.Add(string.Concat(new object[]
-						{
-							num,
-							".",
-							str2,
-							string.Empty,
-							text2
-						}));
+						meanings.Add(number + "." + partOfSpeech + text);
 					}
 					else
 					{
-						list3.Add(string.Concat(new object[]
-						{
-							num,
-							".(",
-							str2,
-							")",
-							text2
-						}));
+						meanings.Add(number + ".(" + partOfSpeech + ")" + text);
 					}
-					num++;
+					number++;
 				}
 			}
 		}
-		return new WordMean(word, list3);
+		return new WordMean(word, meanings);
 	}
 
 	/// <summary>
@@ -1655,7 +1621,7 @@ public class ControlMain : MonoBehaviour
 			this.controlGame.GetComponent<ControlGame>().Test();
 			this.testFlag = true;
 			// testFlag blocks repeated presses for 2 seconds, until ResetTestFlag runs.
-			base.Invoke("ResetTestFlag", 2f);
+			this.Invoke("ResetTestFlag", 2f);
 		}
 	}
 

@@ -2303,8 +2303,8 @@ public class ControlGame : MonoBehaviour
 			string data = (new UTF8Encoding(true)).GetString(b);
 			// Loading splits on spaces, so a bonus word that contains a space would come back as
 			// several entries.
-			string[] str = data.Split(' ');
-			foreach(string s in str)
+			string[] words = data.Split(' ');
+			foreach(string s in words)
 			{
 				listString.Add(s);
 			}
@@ -2419,17 +2419,17 @@ public class ControlGame : MonoBehaviour
 	public int LoadBonusWordsCount()
 	{
 		FileStream file = new FileStream(Application.persistentDataPath + "/game_bonus_count.txt", FileMode.OpenOrCreate);
-		int num = 0;
+		int count = 0;
 		if (file.Length > 0) 
 		{
 			Byte[] b = new Byte[file.Length];
 			file.Read(b, 0, b.Length);
 			string data = (new UTF8Encoding(true)).GetString(b);
 			// Convert.ToInt32 throws if the file doesn't hold a plain integer.
-			num = Convert.ToInt32(data);
+			count = Convert.ToInt32(data);
 		}
 		file.Close();
-		return num;
+		return count;
 	}
 
 	public void SaveBonusNeedCount(int count)
@@ -2446,16 +2446,16 @@ public class ControlGame : MonoBehaviour
 		FileStream file = new FileStream(Application.persistentDataPath + "/game_bonus_need.txt", FileMode.OpenOrCreate);
 		// With no file, the default threshold is 5, which matches the first step in
 		// PlayAnimationBonusWords.
-		int num = 5;
+		int count = 5;
 		if (file.Length > 0)
 		{
 			Byte[] b = new Byte[file.Length];
 			file.Read(b, 0, b.Length);
 			string data = (new UTF8Encoding(true)).GetString(b);
-			num = Convert.ToInt32(data);
+			count = Convert.ToInt32(data);
 		}
 		file.Close();
-		return num;
+		return count;
 	}
 
 	public void SaveBonusGold(int count)
@@ -2471,16 +2471,16 @@ public class ControlGame : MonoBehaviour
 	{
 		FileStream file = new FileStream(Application.persistentDataPath + "/game_bonus_gold.txt", FileMode.OpenOrCreate);
 		// With no file, bonus gold starts at 10.
-		int num = 10;
+		int gold = 10;
 		if (file.Length > 0)
 		{
 			Byte[] b = new Byte[file.Length];
 			file.Read(b, 0, b.Length);
 			string data = (new UTF8Encoding(true)).GetString(b);
-			num = Convert.ToInt32(data);
+			gold = Convert.ToInt32(data);
 		}
 		file.Close();
-		return num;
+		return gold;
 	}
 
 	public void SaveGameData(GameCore gameTemp)
@@ -2590,16 +2590,16 @@ public class ControlGame : MonoBehaviour
 	public int LoadHintCountSave()
 	{
 		FileStream file = new FileStream(Application.persistentDataPath + "/game_HintCount.txt", FileMode.OpenOrCreate);
-		int num = 0;
+		int count = 0;
 		if (file.Length > 0) 
 		{
 			Byte[] b = new Byte[file.Length];
 			file.Read(b, 0, b.Length);
 			string data = (new UTF8Encoding(true)).GetString(b);
-			num = Convert.ToInt32(data);
+			count = Convert.ToInt32(data);
 		}
 		file.Close();
-		return num;
+		return count;
 	}
 
 	public void SaveMagnifiterCountSave(int count)
@@ -2614,16 +2614,16 @@ public class ControlGame : MonoBehaviour
 	public int LoadMagnifiterCountSave()
 	{
 		FileStream file = new FileStream(Application.persistentDataPath + "/game_MagnifiterCount.txt", FileMode.OpenOrCreate);
-		int num = 0;
+		int count = 0;
 		if (file.Length > 0) 
 		{
 			Byte[] b = new Byte[file.Length];
 			file.Read(b, 0, b.Length);
 			string data = (new UTF8Encoding(true)).GetString(b);
-			num = Convert.ToInt32(data);
+			count = Convert.ToInt32(data);
 		}
 		file.Close();
-		return num;
+		return count;
 	}
 
 	public void SaveCanvasQuadOffset(float offset)
@@ -2674,16 +2674,16 @@ public class ControlGame : MonoBehaviour
 	public int LoadMagnifiterNoSave()
 	{
 		FileStream file = new FileStream(Application.persistentDataPath + "/game_MagnifiterNo.txt", FileMode.OpenOrCreate);
-		int num = -1;
+		int no = -1;
 		if (file.Length > 0) 
 		{
 			Byte[] b = new Byte[file.Length];
 			file.Read(b, 0, b.Length);
 			string data = (new UTF8Encoding(true)).GetString(b);
-			num = Convert.ToInt32(data);
+			no = Convert.ToInt32(data);
 		}
 		file.Close();
-		return num;
+		return no;
 	}
 
 	#endregion

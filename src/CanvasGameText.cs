@@ -377,14 +377,14 @@ public class CanvasGameText : MonoBehaviour {
         }
         // Scale factor for every tile, button and highlight relative to the 90-unit prefab size;
         // 75 gives about 0.83.
-        float temp = (size/completeSize.x);
+        float tileScale = (size/completeSize.x);
         startPosition = new Vector3(-520, textGameTipsText.GetComponent<RectTransform>().anchoredPosition3D.y - 100 + (completeSize.x - size) / 2);
         completes = list;
 
         completes = new List<string>();
         List<string> original = new List<string>();
-        List<string> temp2 = new List<string>();
-        List<List<string>> completes2 = new List<List<string>>();
+        List<string> picked = new List<string>();
+        List<List<string>> rows = new List<List<string>>();
         foreach (string s in list) {
             original.Add(s);
         }
@@ -396,7 +396,7 @@ public class CanvasGameText : MonoBehaviour {
                 List<string> tempList = new List<string>();
                 tempList.Add(original[0]);
                 original.Clear();
-                completes2.Add(tempList);
+                rows.Add(tempList);
             }
             else {
                 List<string> tempList = new List<string>();
@@ -410,33 +410,33 @@ public class CanvasGameText : MonoBehaviour {
                     if (length + size * 0.3f + s.Length * size < 1040) {
                         length = length + size * 0.3f + s.Length * size;
                         original.Remove(s);
-                        temp2.Add(s);
+                        picked.Add(s);
                     }
                 }
                 
-                // temp2 was filled while scanning backwards, so reading it backwards restores the
+                // picked was filled while scanning backwards, so reading it backwards restores the
                 // words' original relative order within the row.
-                for (int j = temp2.Count-1; j>=0; j--) {
-                    string s =temp2[j];
+                for (int j = picked.Count-1; j>=0; j--) {
+                    string s =picked[j];
                     tempList.Add(s);
                 }
-                temp2.Clear();
-                completes2.Add(tempList);
+                picked.Clear();
+                rows.Add(tempList);
             }
         }
         // Exchange sort using CompareList. It puts rows with shorter word lengths first (comparing
         // word by word), then rows with fewer words. The result becomes the order of completes.
-        for (int i = completes2.Count - 1; i >= 0; i--) {
+        for (int i = rows.Count - 1; i >= 0; i--) {
             for (int j = 0; j < i; j++) {
-                if (CompareList(completes2[i], completes2[j]) == -1) {
-                    List<string> temp5 = completes2[i];
-                    completes2[i] = completes2[j];
-                    completes2[j] = temp5;
+                if (CompareList(rows[i], rows[j]) == -1) {
+                    List<string> swap = rows[i];
+                    rows[i] = rows[j];
+                    rows[j] = swap;
                 }
             }
         }
-        foreach (List<string> temp4 in completes2) {
-            foreach (string s in temp4) {
+        foreach (List<string> rowWords in rows) {
+            foreach (string s in rowWords) {
                 completes.Add(s);
             }
         }
@@ -445,10 +445,10 @@ public class CanvasGameText : MonoBehaviour {
         // occurs twice, both numbers point to the last matching slot, because later matches
         // overwrite earlier ones.
         noToIndex = new int[list.Count];
-        for (int no2 = 0; no2 < list.Count; no2++) {
+        for (int wordNo = 0; wordNo < list.Count; wordNo++) {
             for (int index = 0; index < completes.Count; index++) {
-                if (list[no2] == completes[index]) {
-                    noToIndex[no2] = index;
+                if (list[wordNo] == completes[index]) {
+                    noToIndex[wordNo] = index;
                 }
             }
         }
@@ -464,21 +464,21 @@ public class CanvasGameText : MonoBehaviour {
         this.buttons = new List<GameObject>();
         this.canRemoves = new List<GameObject>();
 
-        float temp3 = 0;
+        float rowShift = 0;
         imageSelect.GetComponent<RectTransform>().anchoredPosition3D = new Vector3(0, startPosition.y, 0);
         // The highlight under the tiles never scales below 0.71. When tiles are smaller, it is
         // pushed down by half the size difference so it stays centred below the row.
-        if (temp > 0.71) {
-            imageSelect.GetComponent<RectTransform>().localScale = new Vector3(temp, temp, temp);
-            imageSelect.GetComponent<RectTransform>().anchoredPosition3D -= new Vector3(0, completeSize.x * temp * 1.3f, 0);
+        if (tileScale > 0.71) {
+            imageSelect.GetComponent<RectTransform>().localScale = new Vector3(tileScale, tileScale, tileScale);
+            imageSelect.GetComponent<RectTransform>().anchoredPosition3D -= new Vector3(0, completeSize.x * tileScale * 1.3f, 0);
         }
         else {
             imageSelect.GetComponent<RectTransform>().localScale = new Vector3(0.71f, 0.71f, 0.71f);
-            imageSelect.GetComponent<RectTransform>().anchoredPosition3D -= new Vector3(0, completeSize.x*temp * 1.3f , 0);
-            imageSelect.GetComponent<RectTransform>().anchoredPosition3D -= new Vector3(0, (completeSize.x * 0.71f * 1.3f- completeSize.x * temp * 1.3f)/2, 0);
+            imageSelect.GetComponent<RectTransform>().anchoredPosition3D -= new Vector3(0, completeSize.x*tileScale * 1.3f , 0);
+            imageSelect.GetComponent<RectTransform>().anchoredPosition3D -= new Vector3(0, (completeSize.x * 0.71f * 1.3f- completeSize.x * tileScale * 1.3f)/2, 0);
         }
         row++;
-        imageUnbelievable.GetComponent<RectTransform>().anchoredPosition3D = imageSelect.GetComponent<RectTransform>().anchoredPosition3D - new Vector3(0, (45 * temp)+6+65 , 0);
+        imageUnbelievable.GetComponent<RectTransform>().anchoredPosition3D = imageSelect.GetComponent<RectTransform>().anchoredPosition3D - new Vector3(0, (45 * tileScale)+6+65 , 0);
         for (int i = 0; i < completes.Count; i++) {
             GameObject canRemove = Instantiate(preCanRemove);
             GameObject button = Instantiate(preButtonComplete);
@@ -488,42 +488,42 @@ public class CanvasGameText : MonoBehaviour {
             // trailing gap and the last step of one tile to find the real row end. Then shift the
             // finished row right by half the unused width to centre it, and start a new row 1.2
             // tile heights lower.
-            if ((startPosition + new Vector3(completeSize.x * temp * completes[i].Length,0,0)).x > 520) {
-                startPosition -= new Vector3(completeSize.x * temp * 0.3f, 0, 0);
-                startPosition -= new Vector3(completeSize.x * temp, 0, 0);
-                temp3 = (520 - startPosition.x) / 2;
+            if ((startPosition + new Vector3(completeSize.x * tileScale * completes[i].Length,0,0)).x > 520) {
+                startPosition -= new Vector3(completeSize.x * tileScale * 0.3f, 0, 0);
+                startPosition -= new Vector3(completeSize.x * tileScale, 0, 0);
+                rowShift = (520 - startPosition.x) / 2;
                 // These local lists only hold the current row. They are cleared after centring so
                 // the next row's shift does not move earlier rows.
                 foreach (RectTransform rt in images) {
-                    rt.anchoredPosition3D = rt.anchoredPosition3D + new Vector3(temp3, 0, 0);
+                    rt.anchoredPosition3D = rt.anchoredPosition3D + new Vector3(rowShift, 0, 0);
                 }
                 images.Clear();
                 foreach (RectTransform rt in buttons) {
-                    rt.anchoredPosition3D = rt.anchoredPosition3D + new Vector3(temp3, 0, 0);
+                    rt.anchoredPosition3D = rt.anchoredPosition3D + new Vector3(rowShift, 0, 0);
                 }
                 buttons.Clear();
                 foreach (RectTransform rt in canRemoves) {
-                    rt.anchoredPosition3D = rt.anchoredPosition3D + new Vector3(temp3, 0, 0);
+                    rt.anchoredPosition3D = rt.anchoredPosition3D + new Vector3(rowShift, 0, 0);
                 }
                 canRemoves.Clear();
-                startPosition -= new Vector3(0, completeSize.x * temp*1.2f, 0);
+                startPosition -= new Vector3(0, completeSize.x * tileScale*1.2f, 0);
                 startPosition.x = -520;
                 row++;
-                imageSelect.GetComponent<RectTransform>().anchoredPosition3D -= new Vector3(0, completeSize.x * temp*1.2f, 0);
-                imageUnbelievable.GetComponent<RectTransform>().anchoredPosition3D = imageSelect.GetComponent<RectTransform>().anchoredPosition3D - new Vector3(0, (45 * temp) + 6 + 65, 0);
+                imageSelect.GetComponent<RectTransform>().anchoredPosition3D -= new Vector3(0, completeSize.x * tileScale*1.2f, 0);
+                imageUnbelievable.GetComponent<RectTransform>().anchoredPosition3D = imageSelect.GetComponent<RectTransform>().anchoredPosition3D - new Vector3(0, (45 * tileScale) + 6 + 65, 0);
             }
             {
-                Vector2 temp4 = button.GetComponent<RectTransform>().sizeDelta;
+                Vector2 buttonSize = button.GetComponent<RectTransform>().sizeDelta;
                 // Width is set for an unscaled tile of 90 per letter plus 12 padding. localScale
                 // then shrinks it to match the scaled tiles.
-                button.GetComponent<RectTransform>().sizeDelta = new Vector2(completeSize.x * completes[i].Length + 12, temp4.y);
-                canRemove.GetComponent<RectTransform>().sizeDelta = new Vector2(completeSize.x * completes[i].Length + 12, temp4.y);
+                button.GetComponent<RectTransform>().sizeDelta = new Vector2(completeSize.x * completes[i].Length + 12, buttonSize.y);
+                canRemove.GetComponent<RectTransform>().sizeDelta = new Vector2(completeSize.x * completes[i].Length + 12, buttonSize.y);
                 // Centre of the word: half the letters minus half a tile, measured from the first
                 // tile's centre.
-                button.GetComponent<RectTransform>().anchoredPosition3D = startPosition + new Vector3(completeSize.x * temp * (completes[i].Length / 2.0f - 0.5f), 0, 0);
-                canRemove.GetComponent<RectTransform>().anchoredPosition3D = startPosition + new Vector3(completeSize.x * temp * (completes[i].Length / 2.0f - 0.5f), 0, 0);
-                button.GetComponent<RectTransform>().localScale = new Vector3(temp, temp, 1);
-                canRemove.GetComponent<RectTransform>().localScale = new Vector3(temp, temp, 1);
+                button.GetComponent<RectTransform>().anchoredPosition3D = startPosition + new Vector3(completeSize.x * tileScale * (completes[i].Length / 2.0f - 0.5f), 0, 0);
+                canRemove.GetComponent<RectTransform>().anchoredPosition3D = startPosition + new Vector3(completeSize.x * tileScale * (completes[i].Length / 2.0f - 0.5f), 0, 0);
+                button.GetComponent<RectTransform>().localScale = new Vector3(tileScale, tileScale, 1);
+                canRemove.GetComponent<RectTransform>().localScale = new Vector3(tileScale, tileScale, 1);
                 button.GetComponent<ButtonComplete>().SetText(completes[i]);
                 canRemove.GetComponent<ImageCanRemove>().Hide();
                 button.SetActive(true);
@@ -543,60 +543,60 @@ public class CanvasGameText : MonoBehaviour {
                         newObject.GetComponent<ImageComplete>().SetBlack();
                     }
                     newObject.GetComponent<RectTransform>().SetParent(this.gameObject.transform);
-                    newObject.GetComponent<RectTransform>().localScale = new Vector3(temp,temp, 1);
+                    newObject.GetComponent<RectTransform>().localScale = new Vector3(tileScale,tileScale, 1);
                     newObject.GetComponent<RectTransform>().anchorMin = new Vector2(0.5f, 1);
                     newObject.GetComponent<RectTransform>().anchorMax = new Vector2(0.5f, 1);
                     newObject.GetComponent<RectTransform>().anchoredPosition3D = startPosition;
                     this.images[i].Add(newObject.GetComponent<ImageComplete>());
 
                     images.Add(newObject.GetComponent<RectTransform>());
-                    startPosition += new Vector3(completeSize.x * temp, 0, 0);
+                    startPosition += new Vector3(completeSize.x * tileScale, 0, 0);
                 }
-                startPosition += new Vector3(completeSize.x * temp * 0.3f, 0, 0);
+                startPosition += new Vector3(completeSize.x * tileScale * 0.3f, 0, 0);
                 
                 // Wrap after a word that ends past the edge. The highlight and the second image
                 // only move down if more words follow, so the last row does not leave them one row
                 // too low.
                 if (startPosition.x > 520) {
-                    startPosition -= new Vector3(completeSize.x * temp * 0.3f, 0, 0);
-                    startPosition -= new Vector3(completeSize.x * temp, 0, 0);
-                    temp3 = (520 - startPosition.x) / 2;
+                    startPosition -= new Vector3(completeSize.x * tileScale * 0.3f, 0, 0);
+                    startPosition -= new Vector3(completeSize.x * tileScale, 0, 0);
+                    rowShift = (520 - startPosition.x) / 2;
                     foreach (RectTransform rt in images) {
-                        rt.anchoredPosition3D = rt.anchoredPosition3D + new Vector3(temp3, 0, 0);
+                        rt.anchoredPosition3D = rt.anchoredPosition3D + new Vector3(rowShift, 0, 0);
                     }
                     images.Clear();
                     foreach (RectTransform rt in buttons) {
-                        rt.anchoredPosition3D = rt.anchoredPosition3D + new Vector3(temp3, 0, 0);
+                        rt.anchoredPosition3D = rt.anchoredPosition3D + new Vector3(rowShift, 0, 0);
                     }
                     buttons.Clear();
                     foreach (RectTransform rt in canRemoves) {
-                        rt.anchoredPosition3D = rt.anchoredPosition3D + new Vector3(temp3, 0, 0);
+                        rt.anchoredPosition3D = rt.anchoredPosition3D + new Vector3(rowShift, 0, 0);
                     }
                     canRemoves.Clear();
-                    startPosition -= new Vector3(0, completeSize.x * temp * 1.2f, 0);
+                    startPosition -= new Vector3(0, completeSize.x * tileScale * 1.2f, 0);
                     startPosition.x = -520;
                     if (i != completes.Count - 1) {
                         row++;
-                        imageSelect.GetComponent<RectTransform>().anchoredPosition3D -= new Vector3(0, completeSize.x * temp * 1.2f, 0);
-                        imageUnbelievable.GetComponent<RectTransform>().anchoredPosition3D = imageSelect.GetComponent<RectTransform>().anchoredPosition3D - new Vector3(0, (45 * temp) + 6 + 65, 0);
+                        imageSelect.GetComponent<RectTransform>().anchoredPosition3D -= new Vector3(0, completeSize.x * tileScale * 1.2f, 0);
+                        imageUnbelievable.GetComponent<RectTransform>().anchoredPosition3D = imageSelect.GetComponent<RectTransform>().anchoredPosition3D - new Vector3(0, (45 * tileScale) + 6 + 65, 0);
                     }
                 }
             }
         }
         // Centre whatever the final row holds, using the same end correction as the wrap branches.
-        startPosition -= new Vector3(completeSize.x * temp * 0.3f, 0, 0);
-        startPosition -= new Vector3(completeSize.x * temp, 0, 0);
-        temp3 = (520 - startPosition.x) / 2;
+        startPosition -= new Vector3(completeSize.x * tileScale * 0.3f, 0, 0);
+        startPosition -= new Vector3(completeSize.x * tileScale, 0, 0);
+        rowShift = (520 - startPosition.x) / 2;
         foreach (RectTransform rt in images) {
-            rt.anchoredPosition3D = rt.anchoredPosition3D + new Vector3(temp3, 0, 0);
+            rt.anchoredPosition3D = rt.anchoredPosition3D + new Vector3(rowShift, 0, 0);
         }
         images.Clear();
         foreach (RectTransform rt in buttons) {
-            rt.anchoredPosition3D = rt.anchoredPosition3D + new Vector3(temp3, 0, 0);
+            rt.anchoredPosition3D = rt.anchoredPosition3D + new Vector3(rowShift, 0, 0);
         }
         buttons.Clear();
         foreach (RectTransform rt in canRemoves) {
-            rt.anchoredPosition3D = rt.anchoredPosition3D + new Vector3(temp3, 0, 0);
+            rt.anchoredPosition3D = rt.anchoredPosition3D + new Vector3(rowShift, 0, 0);
         }
         canRemoves.Clear();
         Debug.Log("Row:" + row);

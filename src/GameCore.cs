@@ -1372,12 +1372,12 @@ public class GameCore
     public void RandomWords (int no)
     {
         Word wordLast = null;
-        bool isOnly3 = false;
+        bool isLengthTaken = false;
         System.Random rd = new System.Random ();
 
         List<Word> newWords = new List<Word> ();
-        List<Word> words3 = new List<Word> ();
-        List<Word> words4 = new List<Word> ();
+        List<Word> distinctLengthWords = new List<Word> ();
+        List<Word> otherWords = new List<Word> ();
 
         // The word with the given no is taken out first and appended at the very end, so it is
         // always placed last.
@@ -1392,42 +1392,42 @@ public class GameCore
         while (words.Count > 0) {
             Word word = words [rd.Next (words.Count)];
             words.Remove (word);
-            // Up to 3 words with pairwise different lengths are drawn into words3. Every other
-            // word, including any later word with one of those lengths, goes to words4.
-            if (words3.Count < 3) {
-                foreach (Word w in words3) {
+            // Up to 3 words with pairwise different lengths are drawn into distinctLengthWords. Every other
+            // word, including any later word with one of those lengths, goes to otherWords.
+            if (distinctLengthWords.Count < 3) {
+                foreach (Word w in distinctLengthWords) {
                     if (word.word.Length == w.word.Length) {
-                        isOnly3 = true;
+                        isLengthTaken = true;
                     }
                 }
-                if (isOnly3) {
-                    words4.Add (word);
+                if (isLengthTaken) {
+                    otherWords.Add (word);
                 } else {
-                    words3.Add (word);
+                    distinctLengthWords.Add (word);
                 }
-                isOnly3 = false;
+                isLengthTaken = false;
             } else {
-                words4.Add (word);
+                otherWords.Add (word);
             }
         }
         wordsCount.Clear ();
         // Records how many distinct-length words were set aside. CheckCanRemoves uses this number
         // as its budget.
-        countLenth = words3.Count;
-        // Placement order is: all words4 in random order, then words3, then the held-back word.
+        countLenth = distinctLengthWords.Count;
+        // Placement order is: all otherWords in random order, then distinctLengthWords, then the held-back word.
         // words is replaced by this new list, while the Word objects are shared with wordsCount.
-        while (words4.Count > 0) {
-            Word word = words4 [rd.Next (words4.Count)];
+        while (otherWords.Count > 0) {
+            Word word = otherWords [rd.Next (otherWords.Count)];
             newWords.Add (word);
             wordsCount.Add (word);
-            words4.Remove (word);
+            otherWords.Remove (word);
         }
 
-        while (words3.Count > 0) {
-            Word word = words3 [rd.Next (words3.Count)];
+        while (distinctLengthWords.Count > 0) {
+            Word word = distinctLengthWords [rd.Next (distinctLengthWords.Count)];
             newWords.Add (word);
             wordsCount.Add (word);
-            words3.Remove (word);
+            distinctLengthWords.Remove (word);
         }
 
         words = newWords;
@@ -1603,16 +1603,16 @@ public class GameCore
                 core.RemoveWord ();
                 core.GravityVerticalMove ();
                 core.GravityHorizontalMove ();
-                bool[] canRemoves2 = core.FindCanRemove ();
-                int remove2 = 0;
-                foreach (bool b in canRemoves2) {
+                bool[] cloneCanRemoves = core.FindCanRemove ();
+                int cloneRemoveCount = 0;
+                foreach (bool b in cloneCanRemoves) {
                     if (b) {
-                        remove2++;
+                        cloneRemoveCount++;
                     }
                 }
-                if (remove2 < cost) {
+                if (cloneRemoveCount < cost) {
                     noStart = i;
-                    cost = remove2;
+                    cost = cloneRemoveCount;
                 }
             }
         }

@@ -81,30 +81,30 @@ public class CanvasTheme : MonoBehaviour
                 // only once.
                 break;
             }
-            GameObject obj2;
-            RectTransform rt2;
-            obj2 = Instantiate(ThemeControl);
-            rt2 = obj2.GetComponent<RectTransform>();
-            rt2.SetParent(ImagePlaneTheme.transform);
-            rt2.anchoredPosition3D = ThemeControl.GetComponent<RectTransform>().anchoredPosition3D;
-            float x2 = (rect.sizeDelta.x / 3) * (i % 3);
-            float y2 = 628 * (i / 3);
-            rt2.anchoredPosition3D += new Vector3(x2, -y2, 0);
-            rt2.sizeDelta = new Vector2(rect.sizeDelta.x / 3, 628);
-            obj2.GetComponent<ThemeControl>().SetCount(i);
-            obj2.GetComponent<ThemeControl>().SetIsUnlock(unlock[i]);
+            GameObject tile;
+            RectTransform tileRect;
+            tile = Instantiate(ThemeControl);
+            tileRect = tile.GetComponent<RectTransform>();
+            tileRect.SetParent(ImagePlaneTheme.transform);
+            tileRect.anchoredPosition3D = ThemeControl.GetComponent<RectTransform>().anchoredPosition3D;
+            float tileX = (rect.sizeDelta.x / 3) * (i % 3);
+            float tileY = 628 * (i / 3);
+            tileRect.anchoredPosition3D += new Vector3(tileX, -tileY, 0);
+            tileRect.sizeDelta = new Vector2(rect.sizeDelta.x / 3, 628);
+            tile.GetComponent<ThemeControl>().SetCount(i);
+            tile.GetComponent<ThemeControl>().SetIsUnlock(unlock[i]);
             if (i == current)
             {
-                obj2.GetComponent<ThemeControl>().SetIsCurrent(true);
+                tile.GetComponent<ThemeControl>().SetIsCurrent(true);
             }
             else
             {
-                obj2.GetComponent<ThemeControl>().SetIsCurrent(false);
+                tile.GetComponent<ThemeControl>().SetIsCurrent(false);
             }
-            obj2.GetComponent<ThemeControl>().SetTop(top);
-            obj2.GetComponent<ThemeControl>().SetBottom(bottom);
-            obj2.SetActive(true);
-            themeControls.Add(obj2);
+            tile.GetComponent<ThemeControl>().SetTop(top);
+            tile.GetComponent<ThemeControl>().SetBottom(bottom);
+            tile.SetActive(true);
+            themeControls.Add(tile);
         }
 
         // Builds images only for tiles inside the band and leaves auto create and destroy off

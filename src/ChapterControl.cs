@@ -6,8 +6,8 @@ public class ChapterControl : MonoBehaviour
     private GameObject imageChapter;
     
     private int chapter;
-    private bool flag1;
-    private bool flag2;
+    private bool isAuto;
+    private bool isMoving;
     private bool isExpand;
     private RectTransform rect;
 
@@ -25,8 +25,8 @@ public class ChapterControl : MonoBehaviour
 
     void Awake()
     {
-        flag1 = false;
-        flag2 = false;
+        isAuto = false;
+        isMoving = false;
         rect = this.gameObject.GetComponent<RectTransform>();
     }
 
@@ -34,7 +34,7 @@ public class ChapterControl : MonoBehaviour
     void Update()
     {
         //Imageを動的作成&&削除
-        if (flag1)
+        if (isAuto)
         {
             if (rect.position.y < top && rect.position.y > bottom)
             {
@@ -53,14 +53,14 @@ public class ChapterControl : MonoBehaviour
         }
 
         //Positionを動的変わる
-        if (flag2)
+        if (isMoving)
         {
             rect.anchoredPosition3D = Vector3.SmoothDamp(rect.anchoredPosition3D, targetPosition, ref velocityV3, smoothTime);
             // Movement stops within 1 unit of the target, since SmoothDamp only approaches the
             // target.
             if (Mathf.Abs(rect.anchoredPosition3D.y - targetPosition.y) < 1)
             {
-                flag2 = false;
+                isMoving = false;
             }
         }
     }
@@ -133,7 +133,7 @@ public class ChapterControl : MonoBehaviour
     //target位置に移動
     public void SetTargetPosition(Vector3 position)
     {
-        flag2 = true;
+        isMoving = true;
         targetPosition = position;
     }
 
@@ -144,37 +144,37 @@ public class ChapterControl : MonoBehaviour
     public void MoveUp()
     {
         targetPosition += new Vector3(0, 1020, 0);
-        flag2 = true;
+        isMoving = true;
     }
 
     public void MoveUpNow()
     {
         rect.anchoredPosition3D += new Vector3(0, 1020, 0);
         targetPosition = rect.anchoredPosition3D;
-        flag2 = true;
+        isMoving = true;
     }
 
     public void MoveDown()
     {
         targetPosition -= new Vector3(0, 1020, 0);
-        flag2 = true;
+        isMoving = true;
     }
 
     public void MoveDownNow()
     {
         rect.anchoredPosition3D -= new Vector3(0, 1020, 0);
         targetPosition = rect.anchoredPosition3D;
-        flag2 = true;
+        isMoving = true;
     }
 
     public void EnableAuto()
     {
-        this.flag1 = true;
+        this.isAuto = true;
     }
 
     public void DisableAuto()
     {
-        this.flag1 = false;
+        this.isAuto = false;
     }
 
     /// <summary>

@@ -8,7 +8,7 @@ public class ButtonCurrent : MonoBehaviour
 {
     private Image imageCurrent;
     private bool isCurrent = false;
-    private bool flag = true;
+    private bool isFadingIn = true;
     private float alpha = 0;
     private float velocity = 0;
     private readonly float minAlpha = 0;
@@ -23,7 +23,7 @@ public class ButtonCurrent : MonoBehaviour
     {
         if (isCurrent)
         {
-            if (flag)
+            if (isFadingIn)
             {
                 //渐显
                 alpha = imageCurrent.color.a;
@@ -33,7 +33,7 @@ public class ButtonCurrent : MonoBehaviour
                 // would never flip otherwise.
                 if (maxAlpha - alpha < 0.01)
                 {
-                    flag = false;
+                    isFadingIn = false;
                 }
             }
             else
@@ -44,7 +44,7 @@ public class ButtonCurrent : MonoBehaviour
                 imageCurrent.color = new Color(1, 1, 1, alpha);
                 if (alpha - minAlpha < 0.01)
                 {
-                    flag = true;
+                    isFadingIn = true;
                 }
             }
         }

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// </summary>
 public class ButtonNext : MonoBehaviour
 {
-    private bool flag = false;
+    private bool isGrowing = false;
     public GameObject controlMain;
     public GameObject ParticleSystem11;
     public GameObject ParticleSystem12;
@@ -37,7 +37,7 @@ public class ButtonNext : MonoBehaviour
         {
             // First phase grows to 1.1x; on arrival the target switches to 1x for the faster
             // settle.
-            if (flag)
+            if (isGrowing)
             {
                 rect.localScale = Vector3.SmoothDamp(rect.localScale, targetScale, ref velocity, smoothTime1);
                 // Only x is checked, so the scale is assumed uniform.
@@ -45,7 +45,7 @@ public class ButtonNext : MonoBehaviour
                 {
                     rect.localScale = targetScale;
                     targetScale = Vector3.one;
-                    flag = false;
+                    isGrowing = false;
                 }
             }
             else
@@ -111,8 +111,8 @@ public class ButtonNext : MonoBehaviour
     {
         disapperFlag = false;
         displayFlag = true;
-        flag = true;
-        // Overshoot target for the pop; flag selects the grow phase.
+        isGrowing = true;
+        // Overshoot target for the pop; isGrowing selects the grow phase.
         targetScale = Vector3.one * 1.1f;
     }
 

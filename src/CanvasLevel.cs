@@ -234,7 +234,7 @@ public class CanvasLevel : MonoBehaviour {
         scroll.StopMovement();
         SetImagePlaneHeight(true);
 
-        bool flag = false;
+        bool isExpanded = false;
 
         transform.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
 
@@ -249,7 +249,7 @@ public class CanvasLevel : MonoBehaviour {
             }
             if (!chapters[i].GetComponent<ChapterControl>().IsExpand() && i == chapter) {
                 chapters[i].GetComponent<ChapterControl>().ExpandNow();
-                flag = true;
+                isExpanded = true;
             }
         }
         
@@ -261,22 +261,22 @@ public class CanvasLevel : MonoBehaviour {
         for (int i = chapter + 1; i < chapters.Count; i++) {
             // Later chapters move down only if this call opened the target chapter; if it was
             // already open they are already in place.
-            if (flag) {
+            if (isExpanded) {
                 chapters[i].GetComponent<ChapterControl>().MoveDownNow();
             }
         }
 
-        foreach (GameObject chapter1 in chapters) {
-            Vector3 position = chapter1.GetComponent<RectTransform>().position;
+        foreach (GameObject chapterObject in chapters) {
+            Vector3 position = chapterObject.GetComponent<RectTransform>().position;
             if (position.y < top) {
-                if (chapter1.GetComponent<RectTransform>().position.y > bottom) {
-                    chapter1.GetComponent<ChapterControl>().CreateImageChapter();
+                if (chapterObject.GetComponent<RectTransform>().position.y > bottom) {
+                    chapterObject.GetComponent<ChapterControl>().CreateImageChapter();
                     continue;
                 }
             }
 
             // Chapters outside the band drop their image, so only visible chapters hold one.
-            chapter1.GetComponent<ChapterControl>().DestroyImageChapter();
+            chapterObject.GetComponent<ChapterControl>().DestroyImageChapter();
         }
 
         transform.GetComponent<RectTransform>().localScale = new Vector3(0.0001f, 0.0001f, 0.0001f);

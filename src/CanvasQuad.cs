@@ -3,7 +3,7 @@ using UnityEngine;
 public class CanvasQuad : MonoBehaviour {
     private RectTransform rect;
 
-    private bool flag = false;
+    private bool isMoving = false;
 
     private Vector3 targetPosition = Vector3.zero;
     private Vector3 velocity = Vector3.zero;
@@ -14,7 +14,7 @@ public class CanvasQuad : MonoBehaviour {
         rect = gameObject.GetComponent<RectTransform>();
     }
     private void Update() {
-        if (flag) {
+        if (isMoving) {
             rect.anchoredPosition3D = Vector3.SmoothDamp(rect.anchoredPosition3D, targetPosition, ref velocity, smoothTime);
         }
     }
@@ -25,14 +25,14 @@ public class CanvasQuad : MonoBehaviour {
     /// </summary>
     public void MovePosition(Vector3 position) {
         targetPosition = Vector3.zero;
-        flag = true;
+        isMoving = true;
         targetPosition += position;
         // A second call before StopMove leaves the earlier Invoke pending, so that call can stop
         // the new move early.
         Invoke("StopMove", disableTime);
     }
     private void StopMove() {
-        flag = false;
+        isMoving = false;
     }
 
     public void Display() {

@@ -49,7 +49,7 @@ public class ImageQuad : MonoBehaviour
     private float acce;
     private readonly float scale = 1.2f;
 
-    private bool flag = false;
+    private bool isSwingingBack = false;
     private bool isCanOp;
 
     private bool isRed;
@@ -106,17 +106,17 @@ public class ImageQuad : MonoBehaviour
         else if (moveMode == 2)
         {
             //水平震动
-            if (flag)
+            if (isSwingingBack)
             {
-                // Amplitude is 10% of tile width. Since flag starts false the tile goes right
-                // first, and after the second left extreme mode 8 brings it back.
+                // Amplitude is 10% of tile width. Since isSwingingBack starts false the tile goes
+                // right first, and after the second left extreme mode 8 brings it back.
                 if (rect.anchoredPosition3D.x - speedV * Time.deltaTime > targetPosition.x - rect.sizeDelta.x * 0.1f)
                 {
                     rect.anchoredPosition3D -= new Vector3(speedV * Time.deltaTime, 0, 0);
                 }
                 else
                 {
-                    flag = false;
+                    isSwingingBack = false;
                     rect.anchoredPosition3D = targetPosition - new Vector3(rect.sizeDelta.x * 0.1f, 0, 0);
                     VibrationCount++;
                     if (VibrationCount == 2)
@@ -133,7 +133,7 @@ public class ImageQuad : MonoBehaviour
                 }
                 else
                 {
-                    flag = true;
+                    isSwingingBack = true;
                     rect.anchoredPosition3D = targetPosition + new Vector3(rect.sizeDelta.x * 0.1f, 0, 0);
                 }
             }
@@ -141,7 +141,7 @@ public class ImageQuad : MonoBehaviour
         else if (moveMode == 3)
         {
             //竖直震动
-            if (flag)
+            if (isSwingingBack)
             {
                 // Vertical amplitude is also taken from the width (sizeDelta.x).
                 if (rect.anchoredPosition3D.y - speedV * Time.deltaTime > targetPosition.y - rect.sizeDelta.x * 0.1f)
@@ -150,7 +150,7 @@ public class ImageQuad : MonoBehaviour
                 }
                 else
                 {
-                    flag = false;
+                    isSwingingBack = false;
                     rect.anchoredPosition3D = targetPosition - new Vector3(0, rect.sizeDelta.x * 0.1f, 0);
                     VibrationCount++;
                     if (VibrationCount == 2)
@@ -167,7 +167,7 @@ public class ImageQuad : MonoBehaviour
                 }
                 else
                 {
-                    flag = true;
+                    isSwingingBack = true;
                     rect.anchoredPosition3D = targetPosition + new Vector3(0, rect.sizeDelta.x * 0.1f, 0);
                 }
             }
@@ -235,7 +235,7 @@ public class ImageQuad : MonoBehaviour
         if (rotateMove == 1)
         {
             //不断回调期待回正
-            if (flag)
+            if (isSwingingBack)
             {
                 // eulerAngles.z wraps to 0..360, so -5° reads as 355. Each frame moves 5°,
                 // swinging between +10 (10) and -10 (350). After three swings to -10, mode 2
@@ -246,7 +246,7 @@ public class ImageQuad : MonoBehaviour
                 }
                 else
                 {
-                    flag = false;
+                    isSwingingBack = false;
                     ShakeCount++;
                     if (ShakeCount == 3)
                     {
@@ -262,7 +262,7 @@ public class ImageQuad : MonoBehaviour
                 }
                 else
                 {
-                    flag = true;
+                    isSwingingBack = true;
                 }
             }
         }
@@ -488,21 +488,22 @@ public class ImageQuad : MonoBehaviour
     public void SetModeHorizontal()
     {
         moveMode = 2;
-        // The count and flag are reset so every shake makes two full swings, starting rightward.
+        // The count and the swing direction are reset so every shake makes two full swings,
+        // starting rightward.
         VibrationCount = 0;
-        flag = false;
+        isSwingingBack = false;
     }
 
     public void SetModeVertical()
     {
         moveMode = 3;
         VibrationCount = 0;
-        flag = false;
+        isSwingingBack = false;
     }
 
     public void SetModeShake()
     {
-        flag = false;
+        isSwingingBack = false;
         ShakeCount = 0;
         rotateMove = 1;
     }

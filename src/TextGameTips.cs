@@ -9,7 +9,7 @@ public class TextGameTips : MonoBehaviour
     readonly float smoothTime = 0.3f;
     Vector3 targetPosition = Vector3.down * 960;
     Vector3 velocity = Vector3.zero;
-    bool flag;
+    bool isSliding;
 
     Vector3 p;
 
@@ -24,7 +24,7 @@ public class TextGameTips : MonoBehaviour
     private void Update()
     {
 
-        if (flag)
+        if (isSliding)
         {
 
             rect.position = Vector3.SmoothDamp(rect.position, targetPosition, ref velocity, smoothTime);
@@ -40,7 +40,7 @@ public class TextGameTips : MonoBehaviour
 
         
 
-        flag = false;
+        isSliding = false;
         // Restores the resting position p. MoveBottomButton and ResetBottomButton with the same f
         // cancel out.
         rect.position = p;
@@ -54,7 +54,7 @@ public class TextGameTips : MonoBehaviour
     public void Disapper()
     {
         // Starts the slide toward targetPosition. Display stops it again.
-        flag = true;
+        isSliding = true;
     }
 
     

@@ -23,7 +23,7 @@ public class ThemeControl : MonoBehaviour {
     bool isCurrent;
     bool isNew;
 
-    bool flag;
+    bool isAuto;
 
     bool isComingSoon;
 
@@ -37,7 +37,7 @@ public class ThemeControl : MonoBehaviour {
 	void Update () {
 
         // Only while auto mode is on. Otherwise any existing child is left as it is.
-        if(flag)
+        if(isAuto)
         {
             Vector3 p = rect.position;
 
@@ -165,12 +165,12 @@ public class ThemeControl : MonoBehaviour {
 
     public void EnableAuto()
     {
-        flag = true;
+        isAuto = true;
     }
 
     public void DisableAuto()
     {
-        flag = false;
+        isAuto = false;
     }
 
  

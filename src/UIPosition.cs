@@ -8,17 +8,12 @@ public class UIPosition : MonoBehaviour
 
     RectTransform rect;
 
-    float x1;
-    float x2;
-    float y1;
-    float y2;
-
     
    
     readonly float smoothTime = 0.1f;
     Vector3 targetPosition = Vector3.zero;
     Vector3 velocity = Vector3.zero;
-    bool flag;
+    bool isMoving;
 
     private void Awake()
     {
@@ -28,24 +23,17 @@ public class UIPosition : MonoBehaviour
     private void Update()
     {
 
-        if (flag)
+        if (isMoving)
         {
 
             // Eases the anchored position toward the target with about 0.1 s smoothing.
             rect.anchoredPosition3D = Vector3.SmoothDamp(rect.anchoredPosition3D, targetPosition, ref velocity, smoothTime);
 
-
-            x1 = rect.anchoredPosition3D.x;
-            y1 = rect.anchoredPosition3D.y;
-
-            x2 = targetPosition.x;
-            y2 = targetPosition.y;
-
             // Stops once within 1 unit on both x and y. z is not checked, and the final position
             // may be up to 1 unit short.
-            if(Mathf.Abs(x1 - x2) < 1f && Mathf.Abs(y1 - y2) < 1f)
+            if(Mathf.Abs(rect.anchoredPosition3D.x - targetPosition.x) < 1f && Mathf.Abs(rect.anchoredPosition3D.y - targetPosition.y) < 1f)
             {
-                flag = false;
+                isMoving = false;
             }
             
         }
@@ -56,7 +44,7 @@ public class UIPosition : MonoBehaviour
         
         targetPosition = position;
         
-        flag = true;
+        isMoving = true;
 
         
     }
@@ -66,7 +54,7 @@ public class UIPosition : MonoBehaviour
         // Relative to the current position, not the pending target. Calling mid-move offsets from
         // where it is now.
         targetPosition = rect.anchoredPosition3D + Vector3.up * f;
-        flag = true;
+        isMoving = true;
 
 
     }
@@ -74,7 +62,7 @@ public class UIPosition : MonoBehaviour
     public void MoveDown(float f)
     {
         targetPosition = rect.anchoredPosition3D + Vector3.down * f;
-        flag = true;
+        isMoving = true;
 
 
     }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class UIScale : MonoBehaviour
 {
-    private bool flag = false;
+    private bool isPopping = false;
 
     private RectTransform rect;
     private Vector3 targetScale = Vector3.zero;
@@ -17,7 +17,7 @@ public class UIScale : MonoBehaviour
 
     void Update()
     {
-        if (flag)
+        if (isPopping)
         {
             // Grow toward the overshoot until x is within 0.01 of it (past 1.09 for 1.1); only x
             // is checked.
@@ -48,20 +48,20 @@ public class UIScale : MonoBehaviour
 
     public void Display()
     {
-        flag = true;
+        isPopping = true;
         targetScale = Vector3.one * 1.1f;
     }
 
     public void DisplayWithoutAnimation()
     {
-        flag = false;
+        isPopping = false;
         rect.localScale = Vector3.one;
         targetScale = Vector3.one;
     }
 
     public void Disapper()
     {
-        flag = false;
+        isPopping = false;
         targetScale = Vector3.zero;
     }
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class UIScaleTwo : MonoBehaviour
 {
-    private bool flag = false;
+    private bool isPopping = false;
 
     private RectTransform rect;
     private Vector3 targetScale = Vector3.zero;
@@ -17,7 +17,7 @@ public class UIScaleTwo : MonoBehaviour
 
     void Update()
     {
-        if (flag)
+        if (isPopping)
         {
             // Grow toward the 1.2 overshoot until x passes 1.19; only the x axis decides.
             if (targetScale.x - rect.localScale.x > 0.01f)
@@ -42,20 +42,20 @@ public class UIScaleTwo : MonoBehaviour
 
     public void Display()
     {
-        flag = true;
+        isPopping = true;
         targetScale = Vector3.one * 1.2f;
     }
 
     public void DisplayWithoutAnimation()
     {
-        flag = false;
+        isPopping = false;
         rect.localScale = Vector3.one;
         targetScale = Vector3.one;
     }
 
     public void Disapper()
     {
-        flag = false;
+        isPopping = false;
         targetScale = Vector3.zero;
     }
 }

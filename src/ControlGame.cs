@@ -66,9 +66,9 @@ public class ControlGame : MonoBehaviour
 	private int width = 7;          
 	private float quadOffset = -200f;     
 	private bool isStart;      
-	private Point p1;              
-	private Point p2;
-	private Point p3;
+	private Point touchStart;              
+	private Point touchNow;
+	private Point lastPoint;
 	private GameCore game;
 	private GameObject layerTop;
 	private GameObject layerBottom;
@@ -276,24 +276,24 @@ public class ControlGame : MonoBehaviour
 			{
 				noOperateTime = 0f;
 				// Hold
-				if(p1 != null)
+				if(touchStart != null)
 				{
 					isOperate = true;
 				}
 				game.ClearStartAndEnd();
 				ClearSelectQuad();
 				Point p = MousePositionToDataPosition();		
-				if (p1 == null)
+				if (touchStart == null)
 				{
-					p1 = p;
+					touchStart = p;
 				}
-				if (p1 != null)
+				if (touchStart != null)
 				{
-					p2 = p;
+					touchNow = p;
 				}
-				if (p1 != null && p2 != null)
+				if (touchStart != null && touchNow != null)
 				{
-					game.GetStartAndEnd(p1, p2);
+					game.GetStartAndEnd(touchStart, touchNow);
 					List<Point> points = game.GetSelectPoints();
 					SetSelectQuad(points);
 					selectCount = points.Count;
@@ -312,19 +312,19 @@ public class ControlGame : MonoBehaviour
 					}
 					gameText.SetSelectText(game.GetString());
 					
-					// 判断p3是否是最后一个
+					// 判断lastPoint是否是最后一个
 					if(points.Count > 0)
 					{
 						Point temp = points[points.Count - 1];
-						if(p3 == null)
+						if(lastPoint == null)
 						{
-							p3 = temp;
-							SetSelectOnce(p3);
+							lastPoint = temp;
+							SetSelectOnce(lastPoint);
 						}
-						else if(p3.i != temp.i || p3.j != temp.j)
+						else if(lastPoint.i != temp.i || lastPoint.j != temp.j)
 						{
-							p3 = temp;
-							SetSelectOnce(p3);
+							lastPoint = temp;
+							SetSelectOnce(lastPoint);
 						}
 					}
 				}
@@ -416,9 +416,9 @@ public class ControlGame : MonoBehaviour
 						SelectVibration(game.GetSelectPoints());					
 					}
 				}
-				p1 = null;
-				p2 = null;
-				p3 = null;
+				touchStart = null;
+				touchNow = null;
+				lastPoint = null;
 				ClearSelectQuad();
 				game.ClearStartAndEnd();
 				if(selectCount > 1)
@@ -881,9 +881,9 @@ public class ControlGame : MonoBehaviour
 
 	public void GameStart (List<Word> list)
 	{
-		DateTime dataTime = System.DateTime.Now;	
-		DateTime dataTime2 = System.DateTime.Now;	
-		TimeSpan ts = dataTime2 - dataTime;
+		DateTime startTime = System.DateTime.Now;	
+		DateTime endTime = System.DateTime.Now;	
+		TimeSpan ts = endTime - startTime;
 		// A copy of the list is made before sorting, so wordsNo keeps the order the words had on
 		// input.
 		wordsNo = new List<Word>();
@@ -1058,8 +1058,8 @@ public class ControlGame : MonoBehaviour
 				while(game.crossPoint < goal || valuesRow < 5 || canRemoveCountNow > canRemoveCount || valuesColumn < valuesRow || valuesColumn > valuesRow + 2 || game.CheckCanRemoves(boolTemp) == false)
 				{
 					game.InsertWordsTest(-1);
-					dataTime2 = System.DateTime.Now;
-					TimeSpan timespan = dataTime2 - dataTime;
+					endTime = System.DateTime.Now;
+					TimeSpan timespan = endTime - startTime;
 					if(timespan.TotalSeconds > 1)
 					{
 						Debug.Log("break");
@@ -1093,8 +1093,8 @@ public class ControlGame : MonoBehaviour
 				while(game.crossPoint < goal || valuesColumn < valuesRow || valuesColumn > valuesRow + 2 || canRemoveCountNow > canRemoveCount || game.CheckCanRemoves(boolTemp) == false)
 				{
 					game.InsertWordsTest(-1);
-					dataTime2 = System.DateTime.Now;
-					TimeSpan timespan = dataTime2 - dataTime;
+					endTime = System.DateTime.Now;
+					TimeSpan timespan = endTime - startTime;
 					if(timespan.TotalSeconds > 1)
 					{
 						Debug.Log("break");
@@ -1231,8 +1231,8 @@ public class ControlGame : MonoBehaviour
 			isWin = false;
 			ShowCanRemove(disableTime, -1);
 			GameSave();
-			dataTime2 = System.DateTime.Now;
-			Debug.Log((dataTime2 - dataTime).TotalSeconds);
+			endTime = System.DateTime.Now;
+			Debug.Log((endTime - startTime).TotalSeconds);
 		}
 	}
 
@@ -1480,8 +1480,8 @@ public class ControlGame : MonoBehaviour
 			GameSave();
 		}
 		isStart = false;
-		p1 = null;
-		p2 = null;
+		touchStart = null;
+		touchNow = null;
 		game = null;	
 		if (quads != null)
 		{
@@ -1511,8 +1511,8 @@ public class ControlGame : MonoBehaviour
 		}
 		isAutoMove = false;
 		isStart = false;
-		p1 = null;
-		p2 = null;
+		touchStart = null;
+		touchNow = null;
 		game = null;	
 		if (quads != null)
 		{
@@ -1572,9 +1572,9 @@ public class ControlGame : MonoBehaviour
 	
 	public void GameReset()
 	{
-		DateTime dataTime = System.DateTime.Now;	
-		DateTime dataTime2 = System.DateTime.Now;	
-		TimeSpan ts = dataTime2 - dataTime;
+		DateTime startTime = System.DateTime.Now;	
+		DateTime endTime = System.DateTime.Now;	
+		TimeSpan ts = endTime - startTime;
 		Debug.LogWarning("Reset");
 		float totalSeconds = 0.1f;
 		// Cancels a pending horizontal fall, which would otherwise move tiles on the reshuffled
@@ -1649,8 +1649,8 @@ public class ControlGame : MonoBehaviour
 				while(game.crossPoint < goal || valuesRow < 5 || canRemoveCountNow > canRemoveCount || valuesColumn < valuesRow || valuesColumn > valuesRow + 2 || CompareChars(charData) == true || game.CheckCanRemoves(boolTemp) == false)
 				{
 					game.InsertWordsTest(magnifiterNo);
-					dataTime2 = System.DateTime.Now;
-					TimeSpan timespan = dataTime2 - dataTime;
+					endTime = System.DateTime.Now;
+					TimeSpan timespan = endTime - startTime;
 					if(timespan.TotalSeconds > totalSeconds)
 					{
 						Debug.Log("break");
@@ -1684,8 +1684,8 @@ public class ControlGame : MonoBehaviour
 				while(game.crossPoint < goal || valuesColumn < valuesRow || valuesColumn > valuesRow + 2 || canRemoveCountNow > canRemoveCount || CompareChars(charData) == true || game.CheckCanRemoves(boolTemp) == false)
 				{
 					game.InsertWordsTest(magnifiterNo);
-					dataTime2 = System.DateTime.Now;
-					TimeSpan timespan = dataTime2 - dataTime;
+					endTime = System.DateTime.Now;
+					TimeSpan timespan = endTime - startTime;
 					if(timespan.TotalSeconds > totalSeconds)
 					{
 						Debug.Log("break");
@@ -1768,8 +1768,8 @@ public class ControlGame : MonoBehaviour
 							cr = game.FindCanRemove();
 						}
 					}
-					dataTime2 = System.DateTime.Now;
-					TimeSpan timespan = dataTime2 - dataTime;
+					endTime = System.DateTime.Now;
+					TimeSpan timespan = endTime - startTime;
 					if(timespan.TotalSeconds > totalSeconds)
 					{
 						Debug.Log("break");
@@ -1815,8 +1815,8 @@ public class ControlGame : MonoBehaviour
 							cr = game.FindCanRemove();
 						}
 					}
-					dataTime2 = System.DateTime.Now;
-					TimeSpan timespan = dataTime2 - dataTime;
+					endTime = System.DateTime.Now;
+					TimeSpan timespan = endTime - startTime;
 					if(timespan.TotalSeconds > totalSeconds)
 					{
 						Debug.Log("break");
@@ -1838,8 +1838,8 @@ public class ControlGame : MonoBehaviour
 				}	
 			}
 		}
-		dataTime2 = System.DateTime.Now;
-		ts = dataTime2 - dataTime;
+		endTime = System.DateTime.Now;
+		ts = endTime - startTime;
 		Debug.Log(ts.TotalSeconds);
 		isStart = true;
 		ResetGameMoveQuadToCenter(size.x);
@@ -1851,8 +1851,8 @@ public class ControlGame : MonoBehaviour
 		ResetShadow();
 		// Shadows are recomputed again after 0.2 s, once the tiles have started to move.
 		Invoke("ResetShadow", 0.2f);
-		dataTime2 = System.DateTime.Now;
-		Debug.Log((dataTime2 - dataTime).TotalSeconds);
+		endTime = System.DateTime.Now;
+		Debug.Log((endTime - startTime).TotalSeconds);
 	}
 
 	public void GameNext()
@@ -2205,9 +2205,9 @@ public class ControlGame : MonoBehaviour
 		}
 		position += new Vector3(offsetWidth + size.x / 2f, offsetHeight + size.y / 2f, 0);
 		position -= Vector3.up * quadOffset;
-		// A drag may only start inside the grid; once p1 is set, positions outside are clamped to
+		// A drag may only start inside the grid; once touchStart is set, positions outside are clamped to
 		// the edge cell so the selection keeps following the finger.
-		if(p1 == null)
+		if(touchStart == null)
 		{
 			if(position.x < 0 || position.y < 0)
 			{
@@ -2234,7 +2234,7 @@ public class ControlGame : MonoBehaviour
 		}
 		else
 		{
-			if(p1 == null)
+			if(touchStart == null)
 			{
 				return null;
 			}

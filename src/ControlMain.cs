@@ -892,7 +892,7 @@ public class ControlMain : MonoBehaviour
 		// value. Text that is not a number makes Convert.ToInt32 throw.
 		FileStream fileStream = new FileStream(Application.persistentDataPath + "/game_unlock.txt", FileMode.OpenOrCreate);
 		int result = 0;
-		if (fileStream.Length > 0L)
+		if (fileStream.Length > 0)
 		{
 			byte[] bytes = new byte[fileStream.Length];
 			fileStream.Read(bytes, 0, bytes.Length);
@@ -917,7 +917,7 @@ public class ControlMain : MonoBehaviour
 		FileStream fileStream = new FileStream(Application.persistentDataPath + "/game_gold.txt", FileMode.OpenOrCreate);
 		// A missing or empty gold file starts the player with 100.
 		int result = 100;
-		if (fileStream.Length > 0L)
+		if (fileStream.Length > 0)
 		{
 			byte[] bytes = new byte[fileStream.Length];
 			fileStream.Read(bytes, 0, bytes.Length);
@@ -988,7 +988,7 @@ public class ControlMain : MonoBehaviour
 	{
 		Dictionary<int, string> dictionary = new Dictionary<int, string>();
 		FileStream fileStream = new FileStream(Application.persistentDataPath + "/game_word_list.txt", FileMode.OpenOrCreate);
-		if (fileStream.Length > 0L)
+		if (fileStream.Length > 0)
 		{
 			byte[] bytes = new byte[fileStream.Length];
 			fileStream.Read(bytes, 0, bytes.Length);
@@ -1026,7 +1026,7 @@ public class ControlMain : MonoBehaviour
 		IEnumerable<JToken> source = from x in this.jArray
 		where x["Word"].ToString() == s
 		select x;
-		return source.Count<JToken>() > 0;
+		return source.Count() > 0;
 	}
 
 	public void SaveResetCount(int count)
@@ -1042,7 +1042,7 @@ public class ControlMain : MonoBehaviour
 	{
 		FileStream fileStream = new FileStream(Application.persistentDataPath + "/game_reset.txt", FileMode.OpenOrCreate);
 		int result = 0;
-		if (fileStream.Length > 0L)
+		if (fileStream.Length > 0)
 		{
 			byte[] bytes = new byte[fileStream.Length];
 			fileStream.Read(bytes, 0, bytes.Length);
@@ -1066,7 +1066,7 @@ public class ControlMain : MonoBehaviour
 	{
 		FileStream fileStream = new FileStream(Application.persistentDataPath + "/game_hint.txt", FileMode.OpenOrCreate);
 		int result = 0;
-		if (fileStream.Length > 0L)
+		if (fileStream.Length > 0)
 		{
 			byte[] bytes = new byte[fileStream.Length];
 			fileStream.Read(bytes, 0, bytes.Length);
@@ -1090,7 +1090,7 @@ public class ControlMain : MonoBehaviour
 	{
 		FileStream fileStream = new FileStream(Application.persistentDataPath + "/game_magnifier.txt", FileMode.OpenOrCreate);
 		int result = 0;
-		if (fileStream.Length > 0L)
+		if (fileStream.Length > 0)
 		{
 			byte[] bytes = new byte[fileStream.Length];
 			fileStream.Read(bytes, 0, bytes.Length);
@@ -1114,7 +1114,7 @@ public class ControlMain : MonoBehaviour
 	{
 		FileStream fileStream = new FileStream(Application.persistentDataPath + "/game_theme.txt", FileMode.OpenOrCreate);
 		int result = 0;
-		if (fileStream.Length > 0L)
+		if (fileStream.Length > 0)
 		{
 			byte[] bytes = new byte[fileStream.Length];
 			fileStream.Read(bytes, 0, bytes.Length);
@@ -1160,7 +1160,7 @@ public class ControlMain : MonoBehaviour
 		FileStream fileStream = new FileStream(Application.persistentDataPath + "/game_theme_unlock.txt", FileMode.OpenOrCreate);
 		// The result always has 16 slots. Slots not covered by the file stay locked.
 		bool[] result = new bool[16];
-		if (fileStream.Length > 0L)
+		if (fileStream.Length > 0)
 		{
 			byte[] bytes = new byte[fileStream.Length];
 			fileStream.Read(bytes, 0, bytes.Length);
@@ -1208,7 +1208,7 @@ public class ControlMain : MonoBehaviour
 		// Music and sound default to on when the file is empty.
 		bool result = true;
 		FileStream fileStream = new FileStream(Application.persistentDataPath + "/game_music.txt", FileMode.OpenOrCreate);
-		if (fileStream.Length > 0L)
+		if (fileStream.Length > 0)
 		{
 			byte[] bytes = new byte[1];
 			fileStream.Read(bytes, 0, bytes.Length);
@@ -1238,7 +1238,7 @@ public class ControlMain : MonoBehaviour
 	{
 		bool result = true;
 		FileStream fileStream = new FileStream(Application.persistentDataPath + "/game_sound.txt", FileMode.OpenOrCreate);
-		if (fileStream.Length > 0L)
+		if (fileStream.Length > 0)
 		{
 			byte[] bytes = new byte[1];
 			fileStream.Read(bytes, 0, bytes.Length);
@@ -1268,7 +1268,7 @@ public class ControlMain : MonoBehaviour
 	{
 		bool result = false;
 		FileStream fileStream = new FileStream(Application.persistentDataPath + "/game_complete.txt", FileMode.OpenOrCreate);
-		if (fileStream.Length > 0L)
+		if (fileStream.Length > 0)
 		{
 			byte[] bytes = new byte[1];
 			fileStream.Read(bytes, 0, bytes.Length);
@@ -1302,7 +1302,7 @@ public class ControlMain : MonoBehaviour
 		// The result has themeCount (9) entries, regardless of how long the file is.
 		bool[] result = new bool[this.themeCount];
 		FileStream fileStream = new FileStream(Application.persistentDataPath + "/game_new_theme.txt", FileMode.OpenOrCreate);
-		if (fileStream.Length > 0L)
+		if (fileStream.Length > 0)
 		{
 			byte[] bytes = new byte[fileStream.Length];
 			fileStream.Read(bytes, 0, bytes.Length);
@@ -1342,7 +1342,7 @@ public class ControlMain : MonoBehaviour
 	{
 		bool result = false;
 		FileStream fileStream = new FileStream(Application.persistentDataPath + "/game_ads.txt", FileMode.OpenOrCreate);
-		if (fileStream.Length > 0L)
+		if (fileStream.Length > 0)
 		{
 			byte[] bytes = new byte[1];
 			fileStream.Read(bytes, 0, bytes.Length);
@@ -1584,7 +1584,7 @@ public class ControlMain : MonoBehaviour
 			{
 				for (int j = 0; j < i; j++)
 				{
-					if (list[j]["MeaningList"].Count<JToken>() < list[i]["MeaningList"].Count<JToken>())
+					if (list[j]["MeaningList"].Count() < list[i]["MeaningList"].Count())
 					{
 						JToken value = list[i];
 						list[i] = list[j];

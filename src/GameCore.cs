@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Text;
 using UnityEngine;
-
-using StringBuilder = System.Text.StringBuilder;
 
 public class GameCore
 {

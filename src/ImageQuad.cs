@@ -316,8 +316,7 @@ public class ImageQuad : MonoBehaviour
         textBonus.GetComponent<TextBonus>().SetText(text.GetComponent<Text>().text);
         textBonus.GetComponent<TextBonus>().SetCount(count);
         textBonus.GetComponent<TextBonus>().SetScale(text.GetComponent<RectTransform>().localScale);
-        var temp = buttonBonusWord.GetComponent<RectTransform>().position;
-        textBonus.GetComponent<TextBonus>().SetTargetPosition(temp);
+        textBonus.GetComponent<TextBonus>().SetTargetPosition(buttonBonusWord.GetComponent<RectTransform>().position);
         textBonus.GetComponent<TextBonus>().Move();
     }
 
@@ -554,11 +553,11 @@ public class ImageQuad : MonoBehaviour
         moveMode = 7;
         P0 = rect.anchoredPosition3D;
         P2 = targetPosition;
-        Vector3 temp = P2 - P0;
+        Vector3 path = P2 - P0;
         // The control point is the midpoint offset by the path rotated 90° clockwise. With P0
         // (0,0) and P2 (100,0), P1 is (50,-50), so the arc bows below the straight line.
-        Vector3 t = new Vector3(temp.y, -temp.x, temp.z);
-        P1 = P0 + (t + temp) / 2;
+        Vector3 t = new Vector3(path.y, -path.x, path.z);
+        P1 = P0 + (t + path) / 2;
         startTime = Time.time;
     }
 

@@ -978,10 +978,10 @@ public class ControlMain : MonoBehaviour
 	{
 		// The meanings dictionary is a JSON array of entries with "Word" and
 		// "PartOfSpeechMeanings". The asset is released once its text has been copied.
-		UnityEngine.Object original = Resources.Load("us_wordMeanings");
-		string input = original.ToString();
-		Resources.UnloadAsset(original);
-		this.jArray = JsonConvert.DeserializeObject<JArray>(input);
+		UnityEngine.Object asset = Resources.Load("us_wordMeanings");
+		string json = asset.ToString();
+		Resources.UnloadAsset(asset);
+		this.wordMeanings = JsonConvert.DeserializeObject<JArray>(json);
 	}
 
 	public Dictionary<int, string> LoadWordList()
@@ -1023,7 +1023,7 @@ public class ControlMain : MonoBehaviour
 			}
 		}
 		s = s.ToLower();
-		IEnumerable<JToken> source = from x in this.jArray
+		IEnumerable<JToken> source = from x in this.wordMeanings
 		where x["Word"].ToString() == s
 		select x;
 		return source.Count() > 0;
@@ -1507,7 +1507,7 @@ public class ControlMain : MonoBehaviour
 		List<JToken> withoutPartOfSpeech = new List<JToken>();
 		List<string> meanings = new List<string>();
 		word = word.ToLower();
-		IEnumerable<JToken> source = from j in this.jArray
+		IEnumerable<JToken> source = from j in this.wordMeanings
 		where j["Word"].ToString() == word
 		select j;
 		foreach (JToken entry in source)
@@ -1633,12 +1633,12 @@ public class ControlMain : MonoBehaviour
 	{
 		if (!string.IsNullOrEmpty(value))
 		{
-			int num = Convert.ToInt32(value);
-			if (num >= 1 && num <= 2200)
+			int levelNumber = Convert.ToInt32(value);
+			if (levelNumber >= 1 && levelNumber <= 2200)
 			{
-				num--;
-				this.SetUnlock(num);
-				this.SetLevel(num);
+				levelNumber--;
+				this.SetUnlock(levelNumber);
+				this.SetLevel(levelNumber);
 				this.DisplayCanvasMain();
 			}
 		}
@@ -1757,7 +1757,7 @@ public class ControlMain : MonoBehaviour
 
 	private List<List<Word>> listStrings;
 
-	private JArray jArray;
+	private JArray wordMeanings;
 
 	private bool isMoveBottom;
 

@@ -1151,7 +1151,7 @@ public class GameCore
     {
         List<int> temps = new List<int> ();
         if (i == dataHeight - 1) {
-            bool flag = true;
+            bool fits = true;
             int start = -1;
             int n = 0;
             for (int j = 0; j < dataWidth; j++) {
@@ -1185,36 +1185,36 @@ public class GameCore
                     // Every column under the word must have an empty top cell, because
                     // InsertHorizontal pushes each one up.
                     if (!CanMove (dataHeight - 1, m, Direction.Up)) {
-                        flag = false;
+                        fits = false;
                     }
                 }
-                if (flag) {
+                if (fits) {
                     temps.Add (j);
                 } else {
-                    flag = true;
+                    fits = true;
                 }
             }
         } else {
-            bool flag = true;
+            bool fits = true;
             int j = 0;
             for (int k = j + length - 1; k < dataWidth; k++) {
                 for (int m = j; m <= k; m++) {
                     if (!CanMove (dataHeight - 1, m, Direction.Up)) {
-                        flag = false;
+                        fits = false;
                     }
                     // Above the bottom row, every cell of the row below must be filled, so that
                     // the word rests on letters. That supporting letter must also not belong to a
                     // word lying complete and flat in that row.
                     if (data [i + 1, m].c == 0) {
-                        flag = false;
+                        fits = false;
                     } else if (!CheckNextRow (i + 1, m)) {
-                        flag = false;
+                        fits = false;
                     }
                 }
-                if (flag) {
+                if (fits) {
                     temps.Add (j);
                 } else {
-                    flag = true;
+                    fits = true;
                 }
                 j++;
             }
@@ -1293,7 +1293,7 @@ public class GameCore
     //计算插入纵向字符串在j列，可能的i行
     public List<int> GetInsertVerticalIs (int length, int j)
     {
-        bool flag = true;
+        bool fits = true;
         int start = -1;
         for (int i = 0; i < dataHeight; i++) {
             if (data [i, j].c != 0) {
@@ -1320,16 +1320,16 @@ public class GameCore
                 // Each row of the word needs an empty column-0 cell, because InsertVertical may
                 // shift those rows left.
                 if (!CanMove (m, j, Direction.Left)) {
-                    flag = false;
+                    fits = false;
                 }
             }
-            if (flag) {
+            if (fits) {
                 //检查局部数据是否冲突
                 if (CheckInsertVerticalStart (i, j, length)) {
                     temps.Add (i);
                 }
             } else {
-                flag = true;
+                fits = true;
             }
         }
         return temps;
@@ -1550,13 +1550,13 @@ public class GameCore
 
     public int GetHorizontalOffset ()
     {
-        bool flag = false;
+        bool found = false;
         int first = 0;
         int last = 0;
         for (int j = 0; j < dataWidth; j++) {
             if (data [dataHeight - 1, j].c != 0) {
-                flag = true;
-            } else if (!flag) {
+                found = true;
+            } else if (!found) {
                 first++;
             } else {
                 last++;
@@ -1751,16 +1751,16 @@ public class GameCore
     {
         int start = -1;
         int end = -1;
-        bool[] flag = new bool[dataWidth];
+        bool[] hasValue = new bool[dataWidth];
         for (int i = 0; i < dataWidth; i++) {
             if (data [dataHeight - 1, i].c != 0) {
-                flag [i] = true;
+                hasValue [i] = true;
                 if (start == -1) {
                     start = i;
                 }
                 end = i;
             } else {
-                flag [i] = false;
+                hasValue [i] = false;
             }
         }
         if (start != -1 && end != -1) {
@@ -1773,24 +1773,24 @@ public class GameCore
             p = 0;
             o = 0;
         }
-        return flag;
+        return hasValue;
     }
 
     //裁剪数据
     public void CutData ()
     {
-        bool flag = false;
+        bool found = false;
         int leftLength = 0;
         int numHeight = dataHeight;
         int numWidth = dataWidth;
         for (int j = 0; j < dataWidth; j++) {
             for (int i = 0; i < dataHeight; i++) {
                 if (data [i, j].c != 0) {
-                    flag = true;
+                    found = true;
                     break;
                 }
             }
-            if (flag) {
+            if (found) {
                 break;
             }
             leftLength++;
@@ -1809,16 +1809,16 @@ public class GameCore
             leftLength++;
         }
         numWidth -= leftLength;
-        flag = false;
+        found = false;
         leftLength = 0;
         for (int i = 0; i < dataHeight; i++) {
             for (int j = 0; j < dataWidth; j++) {
                 if (data [i, j].c != 0) {
-                    flag = true;
+                    found = true;
                     break;
                 }
             }
-            if (flag) {
+            if (found) {
                 break;
             }
             leftLength++;
@@ -1857,15 +1857,15 @@ public class GameCore
     public int GetValuesHeight ()
     {
         int i = 0;
-        bool flag = false;
+        bool found = false;
         for (; i < dataHeight; i++) {
             for (int j = 0; j < dataWidth; j++) {
                 if (data [i, j].c != 0) {
-                    flag = true;
+                    found = true;
                     break;
                 }
             }
-            if (flag) {
+            if (found) {
                 break;
             }
         }

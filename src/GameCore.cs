@@ -489,8 +489,8 @@ public class GameCore
         return wordsCount.Count == 0;
     }
 
-    //插入横向单词在i，j处，当flag为ture，插入方向与字符串相同，否则相反
-    public void InsertHorizontal (string s, int no, int i, int j, bool flag)
+    //插入横向单词在i，j处，当isPositive为ture，插入方向与字符串相同，否则相反
+    public void InsertHorizontal (string s, int no, int i, int j, bool isPositive)
     {
         for (int a = 0; a < s.Length; a++) {
             // Each column is pushed up by one before the letter is written, so the letters already
@@ -499,8 +499,8 @@ public class GameCore
             data [i, j + a].c = s [a];
             data [i, j + a].no = no;
 
-            if (flag) {
-                // l is the index into the stored word, not into s. When s is reversed (flag
+            if (isPositive) {
+                // l is the index into the stored word, not into s. When s is reversed (isPositive
                 // false), for example "TAC" for "CAT", T at a = 0 gets l = 2.
                 data [i, j + a].l = a;
             } else {
@@ -510,7 +510,7 @@ public class GameCore
     }
 
     //插入竖向单词在i，j处，会上推单块
-    public void InsertVerticalWithMoveUp (string s, int no, int i, int j, bool flag)
+    public void InsertVerticalWithMoveUp (string s, int no, int i, int j, bool isPositive)
     {
         // Pushes column j up once per letter, freeing rows i-length+1..i. The column needs at
         // least length empty cells at its top, which GetInsertVerticalWithMoveUpIs checks, and i
@@ -522,7 +522,7 @@ public class GameCore
             // Writes upward, so s[0] lands on row i and the last letter on the highest row.
             data [i - a, j].c = s [a];
             data [i - a, j].no = no;
-            if (flag) {
+            if (isPositive) {
                 data [i - a, j].l = a;
             } else {
                 data [i - a, j].l = s.Length - 1 - a;
@@ -531,7 +531,7 @@ public class GameCore
     }
 
     //插入竖向单词在i，j处，不会上推单块
-    public void InsertVertical (string s, int no, int i, int j, bool flag)
+    public void InsertVertical (string s, int no, int i, int j, bool isPositive)
     {
         // If the bottom target cell is occupied, rows 0..i+length-1 of columns 0..j shift left
         // one. Column 0's cell is carried into column j, which is expected to be empty.
@@ -548,7 +548,7 @@ public class GameCore
             // InsertVerticalWithMoveUp, which puts s[0] at the bottom.
             data [i + a, j].c = s [a];
             data [i + a, j].no = no;
-            if (flag) {
+            if (isPositive) {
                 data [i + a, j].l = a;
             } else {
                 data [i + a, j].l = s.Length - 1 - a;
@@ -792,8 +792,8 @@ public class GameCore
             //生成一组数据，然后判断是否可消，若出现过度可消，则回滚到上一次
             int canRemoveCount = 0;
             bool[] canRemoves = FindCanRemove ();
-            foreach (bool temp in canRemoves) {
-                if (temp) {
+            foreach (bool canRemove in canRemoves) {
+                if (canRemove) {
                     canRemoveCount++;
                 }
             }
@@ -821,13 +821,13 @@ public class GameCore
             // Per word, the score goes up 1 when its spread grew since the last step and down 1
             // when it shrank. crossPoint is the sum of these net steps, not the spread itself.
             for (int j = 0; j < words.Count; j++) {
-                int temp = CalculateCross (words [j].no);
-                if (temp > lastPoints [words [j].no]) {
+                int spread = CalculateCross (words [j].no);
+                if (spread > lastPoints [words [j].no]) {
                     points [words [j].no]++;
-                } else if (temp < lastPoints [words [j].no]) {
+                } else if (spread < lastPoints [words [j].no]) {
                     points [words [j].no]--;
                 }
-                lastPoints [words [j].no] = temp;
+                lastPoints [words [j].no] = spread;
             }
         }
         DebugPrint ();
@@ -1064,8 +1064,8 @@ public class GameCore
             //生成一组数据，然后判断是否可消，若出现过度可消，则回滚到上一次
             int canRemoveCount = 0;
             bool[] canRemoves = FindCanRemove ();
-            foreach (bool temp in canRemoves) {
-                if (temp) {
+            foreach (bool canRemove in canRemoves) {
+                if (canRemove) {
                     canRemoveCount++;
                 }
             }
@@ -1084,13 +1084,13 @@ public class GameCore
             }
             RefreshWordDatas ();
             for (int j = 0; j < wordsCount.Count; j++) {
-                int temp = CalculateCross (wordsCount [j].no);
-                if (temp > lastPoints [wordsCount [j].no]) {
+                int spread = CalculateCross (wordsCount [j].no);
+                if (spread > lastPoints [wordsCount [j].no]) {
                     points [wordsCount [j].no]++;
-                } else if (temp < lastPoints [wordsCount [j].no]) {
+                } else if (spread < lastPoints [wordsCount [j].no]) {
                     points [wordsCount [j].no]--;
                 }
-                lastPoints [wordsCount [j].no] = temp;
+                lastPoints [wordsCount [j].no] = spread;
             }
         }
         DebugPrint ();
@@ -1833,13 +1833,13 @@ public class GameCore
 
         // The copy keeps the top-left numHeight x numWidth block. The Status objects are shared,
         // not copied.
-        Status[,] temp = new Status[numHeight, numWidth];
+        Status[,] cutData = new Status[numHeight, numWidth];
         for (int i = 0; i < numHeight; i++) {
             for (int j = 0; j < numWidth; j++) {
-                temp [i, j] = data [i, j];
+                cutData [i, j] = data [i, j];
             }
         }
-        data = temp;
+        data = cutData;
         dataHeight = numHeight;
         dataWidth = numWidth;
     }

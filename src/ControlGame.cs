@@ -315,15 +315,15 @@ public class ControlGame : MonoBehaviour
 					// 判断lastPoint是否是最后一个
 					if(points.Count > 0)
 					{
-						Point temp = points[points.Count - 1];
+						Point last = points[points.Count - 1];
 						if(lastPoint == null)
 						{
-							lastPoint = temp;
+							lastPoint = last;
 							SetSelectOnce(lastPoint);
 						}
-						else if(lastPoint.i != temp.i || lastPoint.j != temp.j)
+						else if(lastPoint.i != last.i || lastPoint.j != last.j)
 						{
-							lastPoint = temp;
+							lastPoint = last;
 							SetSelectOnce(lastPoint);
 						}
 					}
@@ -454,9 +454,9 @@ public class ControlGame : MonoBehaviour
 			{
 				if (quad != null && quad.IsCanOperate())
 				{
-					Point temp = quad.GetDataPosition();
-					quad.SetNo(game.data[temp.i, temp.j].no);
-					quad.SetL(game.data[temp.i, temp.j].l);
+					Point dataPosition = quad.GetDataPosition();
+					quad.SetNo(game.data[dataPosition.i, dataPosition.j].no);
+					quad.SetL(game.data[dataPosition.i, dataPosition.j].l);
 				}
 			}
 		}
@@ -494,8 +494,8 @@ public class ControlGame : MonoBehaviour
 				{
 					if (quad != null && quad.IsCanOperate())
 					{
-						Point temp = quad.GetDataPosition();
-						if (temp.i == point.i && temp.j == point.j)
+						Point dataPosition = quad.GetDataPosition();
+						if (dataPosition.i == point.i && dataPosition.j == point.j)
 						{
 							if(isHorizontal)
 							{
@@ -521,8 +521,8 @@ public class ControlGame : MonoBehaviour
 			{
 				if (quad != null && quad.IsCanOperate())
 				{
-					Point temp = quad.GetDataPosition();
-					if (temp.i == point.i && temp.j == point.j)
+					Point dataPosition = quad.GetDataPosition();
+					if (dataPosition.i == point.i && dataPosition.j == point.j)
 					{
 						quad.SetModeShake();			
 					}
@@ -560,10 +560,10 @@ public class ControlGame : MonoBehaviour
 		{
 			if (quad != null && quad.IsCanOperate())
 			{
-				Point temp = quad.GetDataPosition();
+				Point dataPosition = quad.GetDataPosition();
 				// Reveals one letter per call: index magnifiterCount in the word's point list is
 				// tinted red.
-				if(temp.i == points[magnifiterCount].i && temp.j == points[magnifiterCount].j)
+				if(dataPosition.i == points[magnifiterCount].i && dataPosition.j == points[magnifiterCount].j)
 				{
 					quad.SetRed();
 					PlayItemAnimation(quad.transform.position);
@@ -600,8 +600,8 @@ public class ControlGame : MonoBehaviour
 		{
 			if (quad != null && quad.IsCanOperate())
 			{
-				Point temp = quad.GetDataPosition();
-				if(temp.i == points[magnifiterCount].i && temp.j == points[magnifiterCount].j)
+				Point dataPosition = quad.GetDataPosition();
+				if(dataPosition.i == points[magnifiterCount].i && dataPosition.j == points[magnifiterCount].j)
 				{
 					quad.SetRed();
 				}
@@ -645,8 +645,8 @@ public class ControlGame : MonoBehaviour
 				{
 					if (quad != null && quad.IsCanOperate())
 					{
-						Point temp = quad.GetDataPosition();
-						if(temp.i == points[number].i && temp.j == points[number].j)
+						Point dataPosition = quad.GetDataPosition();
+						if(dataPosition.i == points[number].i && dataPosition.j == points[number].j)
 						{
 							quad.SetRed();
 						}
@@ -2018,15 +2018,15 @@ public class ControlGame : MonoBehaviour
 
 	public void SetSelectQuad(List<Point> points)
 	{
-		Point temp = new Point(-1, -1);
+		Point dataPosition = new Point(-1, -1);
 		foreach (Point point in points)
 		{
 			foreach (ImageQuad quad in quads)
 			{
 				if (quad != null && quad.IsCanOperate())
 				{
-					temp = quad.GetDataPosition();
-					if (temp.i == point.i && temp.j == point.j)
+					dataPosition = quad.GetDataPosition();
+					if (dataPosition.i == point.i && dataPosition.j == point.j)
 					{
 						quad.SetSelected();
 					}
@@ -2037,15 +2037,15 @@ public class ControlGame : MonoBehaviour
 
 	public void CollectSelectQuad (List<Point> points)
 	{
-		Point temp = new Point(-1, -1);
+		Point dataPosition = new Point(-1, -1);
 		for (int i = 0; i < points.Count; i++)
 		{
 			foreach (ImageQuad quad in quads)
 			{
 				if (quad != null && quad.IsCanOperate())
 				{
-					temp = quad.GetDataPosition();
-					if (temp.i == points[i].i && temp.j == points[i].j)
+					dataPosition = quad.GetDataPosition();
+					if (dataPosition.i == points[i].i && dataPosition.j == points[i].j)
 					{
 						quad.MoveTextBonus(i);
 					}
@@ -2164,13 +2164,13 @@ public class ControlGame : MonoBehaviour
 
 	public void SetSelectOnce(Point point)
 	{
-		Point temp = new Point(-1, -1);
+		Point dataPosition = new Point(-1, -1);
 		foreach (ImageQuad quad in quads)
 		{
 			if (quad != null && quad.IsCanOperate())
 			{
-				temp = quad.GetDataPosition();
-				if (temp.i == point.i && temp.j == point.j)
+				dataPosition = quad.GetDataPosition();
+				if (dataPosition.i == point.i && dataPosition.j == point.j)
 				{
 					quad.SelectedOnce();
 				}

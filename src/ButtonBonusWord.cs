@@ -10,7 +10,7 @@ public class ButtonBonusWord : MonoBehaviour
     public GameObject ParticleSystemBonus;
     private Image imageProgress;
     private float targetAmount = 0f;
-    private float velocity2 = 0;
+    private float fillVelocity = 0;
     private Animation buttonAnimation;
     private CanvasGroup group;
     private float targetAlpha = 0;
@@ -31,7 +31,7 @@ public class ButtonBonusWord : MonoBehaviour
     private void Update()
     {
         group.alpha = Mathf.SmoothDamp(group.alpha, targetAlpha, ref velocity, smoothTime);
-        imageProgress.fillAmount = Mathf.SmoothDamp(imageProgress.fillAmount, targetAmount, ref velocity2, smoothTime);
+        imageProgress.fillAmount = Mathf.SmoothDamp(imageProgress.fillAmount, targetAmount, ref fillVelocity, smoothTime);
     }
 
     /// <summary>

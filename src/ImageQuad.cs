@@ -37,7 +37,7 @@ public class ImageQuad : MonoBehaviour
 
     private Vector3 targetPosition = Vector3.zero;
     private Vector3 velocity = Vector3.zero;
-    private Vector3 velocity2 = Vector3.zero;
+    private Vector3 scaleVelocity = Vector3.zero;
 
     private float offset;
     private float horizontalOffset;
@@ -283,7 +283,7 @@ public class ImageQuad : MonoBehaviour
         if (scaleMode == 0)
         {
             //单次缩小
-            rect.localScale = Vector3.SmoothDamp(rect.localScale, targetScale, ref velocity2, smoothTime * 0.5f);
+            rect.localScale = Vector3.SmoothDamp(rect.localScale, targetScale, ref scaleVelocity, smoothTime * 0.5f);
             // Pulse from SelectedOnce: once the scale gets within 0.01 of 1.2 the target drops
             // back to one. The test uses the fixed 1.2, not the scale the pulse started from.
             if (rect.localScale.x > scale - 0.01f)
@@ -294,7 +294,7 @@ public class ImageQuad : MonoBehaviour
         else if (scaleMode == 1)
         {
             //缩小
-            rect.localScale = Vector3.SmoothDamp(rect.localScale, targetScale, ref velocity2, smoothTime * 2f);
+            rect.localScale = Vector3.SmoothDamp(rect.localScale, targetScale, ref scaleVelocity, smoothTime * 2f);
         }
     }
 
